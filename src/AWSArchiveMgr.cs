@@ -1,0 +1,126 @@
+using System;
+using Amazon.Glacier;
+using Amazon.Glacier.Model;
+using Amazon;
+using Amazon.Runtime; 
+
+
+namespace AWSGlacier
+{
+    class AWSArchiveMgr : IDisposable
+    {
+        private AWSCredentials _credentials = new BasicAWSCredentials(Globals.AWSAccessCode, Globals.AWSSecretKey);
+
+        private AmazonGlacier _client;
+        private string _archiveID;
+
+        // delete
+        public string DeleteArchive(string archiveID, string region, string vault)
+        {
+            string msgStatus = "Error deleting archive - check error log";
+            _archiveID = archiveID;
+            
+                // Unknown region names fall back to US West (Northern California), the same
+                // mapping as the notification topic manager.
+                switch (region)
+                {
+
+                    case "US East (Northern Virginia)":
+                        _client = new AmazonGlacierClient(_credentials, RegionEndpoint.USEast1);
+                        break;
+                    case "US West (Northern California)":
+                        _client = new AmazonGlacierClient(_credentials, RegionEndpoint.USWest1);
+                        break;
+                    case "US West (Oregon)":
+                        _client = new AmazonGlacierClient(_credentials, RegionEndpoint.USWest2);
+                        break;
+                    case "EU (Ireland)":
+                        _client = new AmazonGlacierClient(_credentials, RegionEndpoint.EUWest1);
+                        break;
+
+                    case "Asia Pacific (Tokyo)":
+                        _client = new AmazonGlacierClient(_credentials, RegionEndpoint.APNortheast1);
+                        break;
+
+                    default: _client = new AmazonGlacierClient(_credentials, RegionEndpoint.USWest1);
+                        break;
+                }
+
+
+                DeleteArchiveRequest delarchiveRequest = new DeleteArchiveRequest
+                {
+                    // Set the values of the vault name and archive ID.
+                    VaultName = vault,
+                    ArchiveId = archiveID
+                };
+
+
+                try
+                {
+                    // send the HTTP delete request to glacier. 
+                    _client.DeleteArchive(delarchiveRequest);
+                    msgStatus = "Archive deleted successfully";
+
+                    // Runs only after the service call returns without throwing, so the local
+                    // record is never marked deleted for a failed delete.
+                    UpdateArchive();
+
+                }
+
+                catch (AmazonGlacierException x)
+                {
+                    ConstClass.WriteToDebugLog(x.Message.ToString(), x);
+                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message.ToString());
+                    msgStatus = "AWS Glacier Warning: check message tab";
+                }
+
+                catch (AmazonServiceException x)
+                {
+                    ConstClass.WriteToDebugLog(x.Message.ToString(), x);
+                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message.ToString());
+                    msgStatus = "AWS Glacier Warning: check message tab";
+                }
+
+             
+
+                catch (Exception x)
+                {
+                    Console.WriteLine("delete archive: " + archiveID, x);
+                }
+
+
+            return msgStatus;
+        }
+        private void UpdateArchive()
+        {
+            DB db = new DB();
+            try
+            {
+                // Single quotes are doubled so the archive ID stays inside the SQL string literal;
+                // a null ID matches an empty response.
+                db.ExecuteSQL("UPDATE uploads SET deleted = 'Y' WHERE response ='" + (_archiveID ?? string.Empty).Replace("'", "''") + "'");
+            }
+            catch (Exception e)
+            {
+                // A database failure is logged but does not change the success message, so the
+                // archive may be gone while the record still shows it.
+                ConstClass.WriteToDebugLog("Error updating uploads:" + _archiveID, e);
+ 
+            }
+        }
+
+
+
+
+
+        /// <summary>
+        /// Only the client created by the last DeleteArchive call is disposed; earlier clients from
+        /// repeated calls are not.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_client != null)
+                ((IDisposable)_client).Dispose();
+        }
+    }
+}
