@@ -253,10 +253,8 @@ namespace AWSGlacier
                     // The whole response body is returned to the caller as a string.
                     jsonResult = sr.ReadToEnd();
 
-                    using (Stream file = File.OpenWrite(fileName))
-                    {
-                        CopyStream(glacierStream, file);
-                    }
+                    // The body is spent by the read above, so the file gets the text that was read.
+                    File.WriteAllText(fileName, jsonResult);
                 }
             }
             catch (Exception x)
@@ -365,10 +363,7 @@ namespace AWSGlacier
                     StreamReader sr = new StreamReader(glacierStream);
                     result = sr.ReadToEnd();
 
-                    using (Stream file = File.OpenWrite(fileName))
-                    {
-                        CopyStream(glacierStream, file);
-                    }
+                    File.WriteAllText(fileName, result);
                 }
             }
             catch

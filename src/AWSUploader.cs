@@ -131,7 +131,7 @@ namespace AWSGlacier
             try
             {
                 // Should be like dell_backup.txt
-                string[] jName = _filePath.Split('\\');
+                string[] jName = _filePath.Split('\\', '/');
                 int lastIndex = jName.Length - 1;
                 string jobName = jName[lastIndex];
                 // This should be like c:\documents

@@ -434,8 +434,8 @@ namespace AWSGlacier
 
             try
             {
-                // Takes the text after the last backslash as the file name.
-                string[] words = _archiveToUpload.Split('\\');
+                // Takes the text after the last backslash or slash as the file name.
+                string[] words = _archiveToUpload.Split('\\', '/');
                 int length = words.Length - 1;
                 string fullName = words[length];
                 string path = Path.GetDirectoryName(_archiveToUpload);

@@ -275,14 +275,14 @@ namespace AWSGlacier
                 return true;
         }
         /// <summary>
-        /// Returns the text after the last backslash. A path ending in a backslash gives an empty
+        /// Returns the text after the last backslash or slash. A path ending in one gives an empty
         /// string, and only a null path reaches the fallback.
         /// </summary>
         public static string JustFileName(string filePath)
         {
             try
             {
-                string[] temp = filePath.Split('\\');
+                string[] temp = filePath.Split('\\', '/');
                 int length = temp.Length - 1;
                 return temp[length];
             }
@@ -816,7 +816,7 @@ namespace AWSGlacier
             long filesize = fi.Length;
             try
             {
-                string[] temp = fileName.Split('\\');
+                string[] temp = fileName.Split('\\', '/');
                 int rowEndIndex = temp.Length-1;
                 string just_name = temp[rowEndIndex];
                 string just_path = Path.GetDirectoryName(fileName);
@@ -844,7 +844,7 @@ namespace AWSGlacier
             long filesize = fi.Length;
             try
             {
-                string[] temp = fileName.Split('\\');
+                string[] temp = fileName.Split('\\', '/');
                 int rowEndIndex = temp.Length - 1;
                 string just_name = temp[rowEndIndex];
                 string just_path = Path.GetDirectoryName(fileName);
@@ -872,7 +872,7 @@ namespace AWSGlacier
             long filesize = fi.Length;
             try
             {
-                string[] temp = fileName.Split('\\');
+                string[] temp = fileName.Split('\\', '/');
                 int rowEndIndex = temp.Length - 1;
                 string just_name = temp[rowEndIndex];
                 string just_path = Path.GetDirectoryName(fileName);

@@ -74,7 +74,7 @@ namespace AWSGlacier
             }
         }
 
-        public Int32 ExecuteReturnIdentity(String sql, Object[] Values)
+        public Int32 ExecuteReturnIdentity(String sql, params Object[] Values)
         {
             Int32 id = 0;
             using (SqlCeConnection c = new SqlCeConnection(GetConnStr()))

@@ -12,7 +12,6 @@ using System.Net.NetworkInformation;
 using System.Diagnostics;
 using System.Reflection;
 using Amazon;
-using Amazon.S3.Model;
 using Amazon.Glacier;
 using Newtonsoft.Json;
 namespace AWSGlacier
