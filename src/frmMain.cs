@@ -1866,6 +1866,9 @@ namespace AWSGlacier
 
             if (size < 104857600) //size < 100MB, multipart must be larger
             {
+                //UploadFile takes the vault and region from _uploadDetails: use the selected row's
+                _uploadDetails.Vault = _archiveToRequest.Vault;
+                _uploadDetails.Region = _archiveToRequest.Region;
                 lblUploadStatus.Text = "Uploading " + _archiveToRequest.FileName + " [" + MB + " MB]";
                 Thread uploaderThread = new Thread(new ParameterizedThreadStart(UploadFile));
                 uploaderThread.Start(currentFile);

@@ -20,7 +20,7 @@ namespace AWSGlacier.Tests
         static TestEnv()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
-            Environment.CurrentDirectory = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+            Environment.CurrentDirectory = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
         }
 
         public static void Fresh()
