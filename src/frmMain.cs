@@ -172,6 +172,7 @@ namespace AWSGlacier
 
             lblVaultStatus.Text = result;
             RefreshVaultDetails();
+            toolStripCboRegion.SelectedItem = region;
             LoadVaultsForRegion(region);
         }
 
@@ -409,6 +410,7 @@ namespace AWSGlacier
 
             if (success)
             {
+                toolStripCboRegion.SelectedItem = _vaultDetails.Region;
                 LoadVaultsForRegion(_vaultDetails.Region);
                 lblVaultStatus.Text = success.ToString();
                 lblVaultStatus.Text = "Success";
