@@ -1545,7 +1545,9 @@ namespace AWSGlacier
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Application.Exit();
+            //Application.Exit closes this form again: exit only once
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
 
         private void LoadVaultsForRegion(String region)

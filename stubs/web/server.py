@@ -17,9 +17,9 @@ PAGE = b"<html><head><title>OK</title></head><body>OK</body></html>\n"
 class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
 
-    def _answer(self, send_body):
+    def do_GET(self):
         path = urlsplit(self.path).path
-        if self.command == "GET" and path.endswith("/appinfo.xml"):
+        if path.endswith("/appinfo.xml"):
             try:
                 with open(os.path.join(HERE, "appinfo.xml"), "rb") as f:
                     body, ctype, code = f.read(), "text/xml", 200
@@ -31,30 +31,23 @@ class Handler(BaseHTTPRequestHandler):
         self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(body)))
         self.end_headers()
-        if send_body:
-            self.wfile.write(body)
-
-    def do_GET(self):
-        self._answer(True)
-
-    def do_HEAD(self):
-        self._answer(False)
-
-    def do_POST(self):
-        length = int(self.headers.get("Content-Length") or 0)
-        if length:
-            self.rfile.read(length)
-        self._answer(True)
+        self.wfile.write(body)
 
     def log_message(self, fmt, *args):
         pass  # quiet
 
 
+class Server(ThreadingHTTPServer):
+    daemon_threads = True
+
+    def handle_error(self, request, client_address):
+        pass  # quiet: a client that hangs up early is no error here
+
+
 def main():
     if len(sys.argv) != 2:
         sys.exit("usage: server.py PORT")
-    server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler)
-    server.daemon_threads = True
+    server = Server(("127.0.0.1", int(sys.argv[1])), Handler)
     try:
         server.serve_forever()
     except KeyboardInterrupt:
