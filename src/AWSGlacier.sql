@@ -11,7 +11,7 @@ CREATE TABLE config (
 CREATE TABLE errors (
     class_method TEXT,
     description TEXT,
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE uploads (
@@ -27,7 +27,7 @@ CREATE TABLE uploads (
     success TEXT DEFAULT 'Y',
     mpu_upload_id TEXT,
     attribute1 TEXT,
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE request_queue (
@@ -41,7 +41,7 @@ CREATE TABLE request_queue (
     file_name TEXT DEFAULT '',
     size_in_bytes INTEGER DEFAULT 0,
     processed TEXT DEFAULT 'N',
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE download_requests (
@@ -50,7 +50,7 @@ CREATE TABLE download_requests (
     region TEXT,
     aws_response TEXT,
     processed TEXT DEFAULT 'N',
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE vault_inventory (
@@ -80,7 +80,7 @@ CREATE TABLE simple_schedule (
     vault TEXT,
     region TEXT,
     last_run DATETIME,
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE mpu_uploads (
@@ -92,7 +92,7 @@ CREATE TABLE mpu_uploads (
     size INTEGER,
     success TEXT,
     archive_id TEXT,
-    date_created DATETIME DEFAULT (datetime('now','localtime'))
+    date_created DATETIME DEFAULT (strftime('%Y-%m-%d %H:%M:%f','now','localtime'))
 );
 
 CREATE TABLE mpu_parts (
