@@ -10,22 +10,12 @@ namespace AWSGlacier.Tests
     {
         const string Oregon = "US West (Oregon)";
 
-        static string Rows(string sql)
-        {
-            return string.Join(",", new DB().GetDataSet(sql).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
-        }
-
-        static string NewDir()
-        {
-            return Path.Combine(TestEnv.Root, Guid.NewGuid().ToString("N"));
-        }
-
         // J17's day rule beyond the timer's own runs: a run earlier today counts, yesterday's does not.
         [Fact]
         public void RanTodayHoldsOnlyForARunOnTheSameDay()
         {
             TestEnv.Fresh();
-            ConstClass.AddSchedule(NewDir(), "10:00", "v", Oregon);
+            ConstClass.AddSchedule(TestEnv.NewDir(), "10:00", "v", Oregon);
             foreach (var run in new[] { Tuple.Create("'start of day'", "Y"), Tuple.Create("'-1 day'", "N") })
             {
                 new DB().ExecuteSQL("UPDATE simple_schedule SET last_run = datetime('now','localtime'," + run.Item1 + ")");
@@ -37,7 +27,7 @@ namespace AWSGlacier.Tests
         public void UploadedBeforeMatchesNameAndSizeOfRowsNotDeleted()
         {
             TestEnv.Fresh();
-            string file = TestEnv.MakeFile(Path.Combine(NewDir(), "O'Brien.txt"), 100);
+            string file = TestEnv.MakeFile(Path.Combine(TestEnv.NewDir(), "O'Brien.txt"), 100);
             ConstClass.LogUpload("v", file, "archive", Oregon);
             Assert.True(ConstClass.UploadedBefore("O'Brien.txt", 100));
             Assert.False(ConstClass.UploadedBefore("O'Brien.txt", 101));
@@ -51,7 +41,7 @@ namespace AWSGlacier.Tests
         {
             TestEnv.Fresh();
             Assert.True(new AWSVault().CreateVault("v", Oregon));
-            string dir = NewDir();
+            string dir = TestEnv.NewDir();
             foreach (string name in new[] { "a.txt", "b.txt" })
                 using (AWSUploader uploader = new AWSUploader("v", "", TestEnv.MakeFile(Path.Combine(dir, name), 500), Oregon))
                     Assert.True(uploader.Upload());
@@ -71,12 +61,12 @@ namespace AWSGlacier.Tests
             TestEnv.Fresh();
             Assert.Equal("a.txt", ConstClass.JustFileName(@"C:\backup\a.txt"));
             Assert.Equal("a.txt", ConstClass.JustFileName("/home/me/backup/a.txt"));
-            string dir = NewDir();
+            string dir = TestEnv.NewDir();
             TestEnv.MakeFile(Path.Combine(dir, "a.txt"), 10);
             TestEnv.MakeFile(Path.Combine(dir, "b.txt"), 10);
             ConstClass.LogUpload("v", dir + "/a.txt", "x", Oregon);
             ConstClass.LogUpload("v", dir + "\\b.txt", "y", Oregon);
-            Assert.Equal("a.txt,b.txt", Rows("SELECT file_name FROM uploads ORDER BY job_id"));
+            Assert.Equal("a.txt,b.txt", TestEnv.Rows("SELECT file_name FROM uploads ORDER BY job_id"));
         }
     }
 }

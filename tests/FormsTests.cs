@@ -16,16 +16,6 @@ namespace AWSGlacier.Tests
     {
         const string Oregon = "US West (Oregon)";
 
-        static string Rows(string sql)
-        {
-            return string.Join(",", new DB().GetDataSet(sql).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
-        }
-
-        static string NewDir()
-        {
-            return Path.Combine(TestEnv.Root, Guid.NewGuid().ToString("N"));
-        }
-
         static string[] Items(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
@@ -45,7 +35,7 @@ namespace AWSGlacier.Tests
                 TestEnv.Click(form, "btnSave_Click");
                 Assert.Equal("That e-mail address is not valid", TestEnv.Text(form, "lblMessage"));
                 Assert.Equal("access|secret|No|me@example.com", string.Join("|", Globals.AWSAccessCode, Globals.AWSSecretKey, Globals.SNSAlerts, Globals.Email));
-                Assert.Equal("access|secret|No|me@example.com", Rows("SELECT * FROM config"));
+                Assert.Equal("access|secret|No|me@example.com", TestEnv.Rows("SELECT * FROM config"));
 
                 TestEnv.Get<TextBox>(form, "tbAccessKey").Text = "AK2";
                 TestEnv.Get<TextBox>(form, "tbSecretKey").Text = "SK'2";
@@ -55,7 +45,7 @@ namespace AWSGlacier.Tests
                 Assert.True(form.IsDisposed);
             }
             Assert.Equal("AK2|SK'2|Yes|you@example.org", string.Join("|", Globals.AWSAccessCode, Globals.AWSSecretKey, Globals.SNSAlerts, Globals.Email));
-            Assert.Equal("AK2|SK'2|Yes|you@example.org", Rows("SELECT * FROM config"));
+            Assert.Equal("AK2|SK'2|Yes|you@example.org", TestEnv.Rows("SELECT * FROM config"));
         }
 
         static frmSchedule OpenSchedule(frmMain main)
@@ -71,7 +61,7 @@ namespace AWSGlacier.Tests
         {
             TestEnv.Fresh();
             Assert.True(new AWSVault().CreateVault("backup", Oregon));
-            string dir = NewDir();
+            string dir = TestEnv.NewDir();
             string a = TestEnv.MakeFile(Path.Combine(dir, "a.txt"), 1000);
             TestEnv.MakeFile(Path.Combine(dir, "b.txt"), 2000);
             ConstClass.LogUpload("backup", a, "earlier", Oregon);
@@ -81,7 +71,7 @@ namespace AWSGlacier.Tests
                 TestEnv.Get<TextBox>(form, "tbDirectory").Text = dir + "-missing";
                 TestEnv.Click(form, "btnSave_Click");
                 Assert.Equal("That directory does not exist", TestEnv.Text(form, "lblMessage"));
-                Assert.Equal("", Rows("SELECT * FROM simple_schedule"));
+                Assert.Equal("", TestEnv.Rows("SELECT * FROM simple_schedule"));
 
                 while (DateTime.Now.Second > 40)
                     Thread.Sleep(200);
@@ -95,7 +85,7 @@ namespace AWSGlacier.Tests
                 Assert.Equal(shown, TestEnv.Text(main, "lblSchdeule_StatusStrip"));
 
                 TestEnv.Click(main, "timer1_Tick");
-                string[] uploads = Rows("SELECT file_name, response FROM uploads ORDER BY job_id").Split(',');
+                string[] uploads = TestEnv.Rows("SELECT file_name, response FROM uploads ORDER BY job_id").Split(',');
                 Assert.Equal(2, uploads.Length);
                 Assert.Equal("a.txt|earlier", uploads[0]);
                 Assert.StartsWith("b.txt|", uploads[1]);
@@ -106,25 +96,25 @@ namespace AWSGlacier.Tests
                 TestEnv.MakeFile(Path.Combine(dir, "c.txt"), 3000);
                 Assert.Equal(time, DateTime.Now.ToShortTimeString());
                 TestEnv.Click(main, "timer1_Tick");
-                Assert.Equal(2, Rows("SELECT job_id FROM uploads").Split(',').Length);
+                Assert.Equal(2, TestEnv.Rows("SELECT job_id FROM uploads").Split(',').Length);
 
                 form = OpenSchedule(main);
                 Assert.Equal(dir, TestEnv.Text(form, "tbDirectory"));
                 TestEnv.Click(form, "btnDelete_Click");
                 Assert.Equal("[no scheduled backups]", TestEnv.Text(main, "lblSchdeule_StatusStrip"));
-                Assert.Equal("", Rows("SELECT * FROM simple_schedule"));
+                Assert.Equal("", TestEnv.Rows("SELECT * FROM simple_schedule"));
             }
         }
 
         static string State()
         {
             return string.Join(" ",
-                "inv:" + Rows("SELECT archive_id FROM vault_inventory ORDER BY archive_id"),
-                "up:" + Rows("SELECT file_name FROM uploads ORDER BY file_name"),
-                "q:" + Rows("SELECT job_id FROM request_queue ORDER BY job_id"),
-                "err:" + Rows("SELECT class_method FROM errors"),
-                "mpu:" + Rows("SELECT upload_id FROM mpu_uploads ORDER BY upload_id"),
-                "parts:" + Rows("SELECT upload_id FROM mpu_parts ORDER BY upload_id"));
+                "inv:" + TestEnv.Rows("SELECT archive_id FROM vault_inventory ORDER BY archive_id"),
+                "up:" + TestEnv.Rows("SELECT file_name FROM uploads ORDER BY file_name"),
+                "q:" + TestEnv.Rows("SELECT job_id FROM request_queue ORDER BY job_id"),
+                "err:" + TestEnv.Rows("SELECT class_method FROM errors"),
+                "mpu:" + TestEnv.Rows("SELECT upload_id FROM mpu_uploads ORDER BY upload_id"),
+                "parts:" + TestEnv.Rows("SELECT upload_id FROM mpu_parts ORDER BY upload_id"));
         }
 
         // J18
@@ -177,7 +167,7 @@ namespace AWSGlacier.Tests
         {
             TestEnv.Fresh();
             Assert.True(new AWSVault().CreateVault("big", Oregon));
-            string file = TestEnv.MakeFile(Path.Combine(NewDir(), "big.bin"), 3 << 20);
+            string file = TestEnv.MakeFile(Path.Combine(TestEnv.NewDir(), "big.bin"), 3 << 20);
             string uploadId, hash;
             using (AmazonGlacierClient client = new AmazonGlacierClient(new BasicAWSCredentials("access", "secret"), RegionEndpoint.USWest2))
             using (FileStream input = File.OpenRead(file))
@@ -207,7 +197,7 @@ namespace AWSGlacier.Tests
 
                 TestEnv.Click(form, "btnMarkError_Click");
                 Assert.Equal("E", uploads.Items.Cast<ListViewItem>().Single(i => i.Text == "unknown-upload").SubItems[5].Text);
-                Assert.Equal(uploadId + "|,unknown-upload|E", Rows("SELECT upload_id, success FROM mpu_uploads ORDER BY upload_id"));
+                Assert.Equal(uploadId + "|,unknown-upload|E", TestEnv.Rows("SELECT upload_id, success FROM mpu_uploads ORDER BY upload_id"));
             }
         }
 

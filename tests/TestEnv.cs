@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -93,6 +94,17 @@ namespace AWSGlacier.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>The rows of a query, columns joined by "|" and rows by ",".</summary>
+        public static string Rows(string sql)
+        {
+            return string.Join(",", new DB().GetDataSet(sql).Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r.ItemArray)));
+        }
+
+        public static string NewDir()
+        {
+            return Path.Combine(Root, Guid.NewGuid().ToString("N"));
         }
 
         public static string MakeFile(string path, long size, byte seed = 7)
