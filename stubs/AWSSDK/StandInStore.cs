@@ -4,7 +4,6 @@
 // Storage layout. ROOT is the environment variable AWS_STANDIN_DIR when set, else
 // <ApplicationData>/aws-standin. All files are plain; *.json files are UTF-8 JSON (dates UTC, ISO 8601).
 //   ROOT/REGION/                      one folder per region system name, e.g. ROOT/us-west-1/
-//     .lock                           locked while a call reads or changes the region's state
 //     tmp/                            bodies being received, moved into place when accepted
 //     glacier/VAULT/vault.json        {VaultName, CreationDate, LastInventoryDate (null until an
 //                                      inventory job), Notifications: {Events, SNSTopic} or null}
@@ -23,7 +22,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Amazon.Runtime;
 using Newtonsoft.Json;
 
@@ -64,38 +62,13 @@ namespace Amazon.StandIn
             }
         }
 
-        /// <summary>Runs the action holding this process's lock and the region's lock file.</summary>
+        /// <summary>Runs the action holding the store's lock, one call at a time.</summary>
         public T Locked<T>(Func<T> action)
         {
             lock (Gate)
             {
                 Directory.CreateDirectory(RegionDir);
-                using (FileStream lockFile = new FileStream(Path.Combine(RegionDir, ".lock"),
-                    FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete))
-                {
-                    for (int tries = 0; ; tries++)
-                    {
-                        try
-                        {
-                            lockFile.Lock(0, 1);
-                            break;
-                        }
-                        catch (IOException)
-                        {
-                            if (tries > 6000)
-                                throw;
-                            Thread.Sleep(10);
-                        }
-                    }
-                    try
-                    {
-                        return action();
-                    }
-                    finally
-                    {
-                        lockFile.Unlock(0, 1);
-                    }
-                }
+                return action();
             }
         }
 
@@ -123,12 +96,7 @@ namespace Amazon.StandIn
         public static void Write(string path, object value)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            string tmp = path + ".tmp";
-            File.WriteAllText(tmp, JsonConvert.SerializeObject(value, Settings), new UTF8Encoding(false));
-            if (File.Exists(path))
-                File.Replace(tmp, path, null);
-            else
-                File.Move(tmp, path);
+            File.WriteAllText(path, JsonConvert.SerializeObject(value, Settings), new UTF8Encoding(false));
         }
 
         /// <summary>
