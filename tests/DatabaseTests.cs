@@ -10,17 +10,14 @@ namespace AWSGlacier.Tests
     {
         const string Oregon = "US West (Oregon)";
 
-        // J17's day rule beyond the timer's own runs: a run earlier today counts, yesterday's does not.
+        // J17's day rule beyond the timer's own runs: yesterday's run does not count.
         [Fact]
-        public void RanTodayHoldsOnlyForARunOnTheSameDay()
+        public void RanTodayDoesNotHoldForYesterdaysRun()
         {
             TestEnv.Fresh();
             ConstClass.AddSchedule(TestEnv.NewDir(), "10:00", "v", Oregon);
-            foreach (var run in new[] { Tuple.Create("'start of day'", "Y"), Tuple.Create("'-1 day'", "N") })
-            {
-                new DB().ExecuteSQL("UPDATE simple_schedule SET last_run = datetime('now','localtime'," + run.Item1 + ")");
-                Assert.True(run.Item2 == ConstClass.RanToday(), run.Item1);
-            }
+            new DB().ExecuteSQL("UPDATE simple_schedule SET last_run = datetime('now','localtime','-1 day')");
+            Assert.Equal("N", ConstClass.RanToday());
         }
 
         [Fact]

@@ -379,24 +379,45 @@ namespace AWSGlacier.Tests
                 Assert.Empty(new AmazonSimpleNotificationServiceClient(Credentials, region).ListTopics(new ListTopicsRequest()).ListTopicsResult.Topics);
         }
 
+        /// <summary>Clicks handler with no program on PATH that could open a document or folder.</summary>
+        static void ClickWithNoOpener(frmMain form, string handler)
+        {
+            string pathVariable = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(TestEnv.Root, "no-opener"));
+            try
+            {
+                TestEnv.Click(form, handler);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", pathVariable);
+            }
+        }
+
+        // J23
+        [Fact]
+        public void HelpDocumentBesideTheProgramRecordsAMessageWhenItCannotOpen()
+        {
+            TestEnv.Fresh();
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "BrideVel.pdf")));
+            using (frmMain form = TestEnv.MainForm())
+            {
+                ClickWithNoOpener(form, "helpDocumentToolStripMenuItem_Click");
+                ListViewItem row = TestEnv.Get<ListView>(form, "lvMessages").Items.Cast<ListViewItem>().Single();
+                Assert.Equal("Help Document", row.SubItems[1].Text);
+                Assert.Equal("Can not open BrideVel.pdf", row.SubItems[2].Text);
+            }
+        }
+
         // J24
         [Fact]
         public void OpenDownloadFolderRecordsMissingDirectoryWhenItCannotOpen()
         {
             TestEnv.Fresh();
-            string pathVariable = Environment.GetEnvironmentVariable("PATH");
             using (frmMain form = TestEnv.MainForm())
             {
                 Directory.Delete(ApplicationStorage.DownloadDir, true);
-                Environment.SetEnvironmentVariable("PATH", Path.Combine(TestEnv.Root, "no-opener"));
-                try
-                {
-                    TestEnv.Click(form, "openDownloadFolderToolStripMenuItem_Click");
-                }
-                finally
-                {
-                    Environment.SetEnvironmentVariable("PATH", pathVariable);
-                }
+                ClickWithNoOpener(form, "openDownloadFolderToolStripMenuItem_Click");
                 Messages message = ConstClass.GetMessages().Cast<Messages>().Single();
                 Assert.Equal("Open Download Folder", message.Job);
                 Assert.Equal("Missing Directory: " + ApplicationStorage.DownloadDir, message.Description);

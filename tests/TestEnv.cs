@@ -12,7 +12,7 @@ namespace AWSGlacier.Tests
     /// <summary>
     /// Points the program's ApplicationData (XDG_CONFIG_HOME under Mono) at a temporary folder
     /// before ApplicationStorage is first touched. Fresh() gives each test the bundled empty
-    /// database and an empty AWS stand-in folder.
+    /// database and an empty AWS stand-in folder. The folder is deleted when the run ends.
     /// </summary>
     static class TestEnv
     {
@@ -22,6 +22,7 @@ namespace AWSGlacier.Tests
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.CurrentDirectory = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
         }
 
         public static void Fresh()

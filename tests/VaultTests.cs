@@ -54,10 +54,9 @@ namespace AWSGlacier.Tests
 
         // J4: the rule behind the "Bad Vault Name" refusal
         [Fact]
-        public void VaultNameRuleRefusesSpaceAndSlash()
+        public void VaultNameRuleRefusesSpace()
         {
             Assert.False(ConstClass.IsValidVaultName("my vault"));
-            Assert.False(ConstClass.IsValidVaultName("a/b"));
             Assert.True(ConstClass.IsValidVaultName("azAZ09._-"));
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AWSGlacier.Tests
@@ -63,7 +65,26 @@ namespace AWSGlacier.Tests
 
         static readonly string WebDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/web"));
 
-        static bool Newer(Version served) => typeof(frmMain).Assembly.GetName().Version.CompareTo(served) < 0;
+        /// <summary>Clicks Help > Check for Update, answers the box it opens and gives that box's caption.</summary>
+        static string CheckForUpdateAnswering(frmMain form, DialogResult answer)
+        {
+            string caption = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
+                        if (box.Modal)
+                        {
+                            caption = box.Text;
+                            box.DialogResult = answer;
+                        }
+                };
+                timer.Start();
+                TestEnv.Click(form, "checkForUpdateToolStripMenuItem_Click");
+            }
+            return caption;
+        }
 
         // CheckIt, the check before every upload (J6, J8)
         [Fact]
@@ -85,16 +106,16 @@ namespace AWSGlacier.Tests
 
         // J22
         [Fact]
-        public void CheckForUpdateGivesTheServedVersionOrNull()
+        public void CheckForUpdateSaysLatestOrOffersTheServedNewerVersion()
         {
             TestEnv.Fresh();
-            Version served = AppUpdater.CheckForUpdate();
-            Assert.Equal(new Version(1, 0, 0, 0), served);
-            Assert.False(Newer(served));
-
-            Version newer = Serving(File.ReadAllText(Path.Combine(WebDir, "appinfo.xml")).Replace("1.0.0.0", "9.1.0.0"), AppUpdater.CheckForUpdate);
-            Assert.Equal(new Version(9, 1, 0, 0), newer);
-            Assert.True(Newer(newer));
+            using (frmMain form = TestEnv.MainForm())
+            {
+                Assert.Equal("Version update check.", CheckForUpdateAnswering(form, DialogResult.OK));
+                string newer = File.ReadAllText(Path.Combine(WebDir, "appinfo.xml")).Replace("1.0.0.0", "9.1.0.0");
+                Assert.Equal("New version available.", Serving(newer, () => CheckForUpdateAnswering(form, DialogResult.No)));
+                Assert.False(File.Exists(ApplicationStorage.DownloadDir + "SetupBrideVel.msi"));
+            }
 
             Assert.Null(Serving("<?xml version=\"1.0\"?><other><version>9.1.0.0</version></other>", AppUpdater.CheckForUpdate));
             Assert.Null(Offline(AppUpdater.CheckForUpdate));

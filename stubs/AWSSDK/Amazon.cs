@@ -19,36 +19,20 @@ namespace Amazon
         }
 
         public string SystemName { get; }
-
-        public override string ToString()
-        {
-            return SystemName;
-        }
     }
 }
 
 namespace Amazon.Runtime
 {
-    /// <summary>Credentials are kept with a client but never checked: there is no sign-in service.</summary>
+    /// <summary>Credentials are handed to a client but never checked: there is no sign-in service.</summary>
     public abstract class AWSCredentials
     {
-        internal abstract string AccessKey { get; }
     }
 
     public class BasicAWSCredentials : AWSCredentials
     {
-        private readonly string _accessKey;
-        private readonly string _secretKey;
-
         public BasicAWSCredentials(string accessKey, string secretKey)
         {
-            _accessKey = accessKey;
-            _secretKey = secretKey;
-        }
-
-        internal override string AccessKey
-        {
-            get { return _accessKey; }
         }
     }
 

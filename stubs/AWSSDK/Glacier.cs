@@ -45,14 +45,10 @@ namespace Amazon.Glacier
         private const long MiB = 1024 * 1024;
         private static readonly Regex VaultNamePattern = new Regex("^[A-Za-z0-9_.-]{1,255}$");
 
-        private readonly AWSCredentials _credentials;
         private readonly StandInStore _store;
 
         public AmazonGlacierClient(AWSCredentials credentials, RegionEndpoint region)
         {
-            if (credentials == null)
-                throw new ArgumentNullException("credentials");
-            _credentials = credentials;
             _store = new StandInStore(region);
         }
 
@@ -103,7 +99,6 @@ namespace Amazon.Glacier
                     vaults.Add(new DescribeVaultOutput
                     {
                         VaultName = vault.VaultName,
-                        VaultARN = VaultArn(vault.VaultName),
                         CreationDate = vault.CreationDate,
                         LastInventoryDate = vault.LastInventoryDate ?? DateTime.MinValue,
                         NumberOfArchives = archives.Count,
@@ -248,8 +243,8 @@ namespace Amazon.Glacier
             {
                 string dir;
                 ReadVault(request.VaultName, out dir);
-                string path = StandInStore.IsSafeId(request.JobId) ? Path.Combine(dir, "jobs", request.JobId + ".json") : null;
-                if (path == null || !File.Exists(path))
+                string path = Path.Combine(dir, "jobs", request.JobId + ".json");
+                if (!File.Exists(path))
                     throw Fail("Job not found in vault {0}: {1}", request.VaultName, request.JobId);
                 JobRecord job = StandInStore.Read<JobRecord>(path);
                 if (job.Action == "inventory-retrieval")
@@ -424,8 +419,8 @@ namespace Amazon.Glacier
         {
             string dir;
             ReadVault(vaultName, out dir);
-            uploadDir = StandInStore.IsSafeId(uploadId) ? Path.Combine(dir, "uploads", uploadId) : null;
-            if (uploadDir == null || !File.Exists(Path.Combine(uploadDir, "upload.json")))
+            uploadDir = Path.Combine(dir, "uploads", uploadId);
+            if (!File.Exists(Path.Combine(uploadDir, "upload.json")))
                 throw Fail("Multipart upload not found in vault {0}: {1}", vaultName, uploadId);
             return StandInStore.Read<UploadRecord>(Path.Combine(uploadDir, "upload.json"));
         }
@@ -433,8 +428,8 @@ namespace Amazon.Glacier
         /// <summary>Path of an existing archive's file; an unknown archive id fails.</summary>
         private static string ArchiveFile(string vaultDir, string archiveId, string extension)
         {
-            string meta = StandInStore.IsSafeId(archiveId) ? Path.Combine(vaultDir, "archives", archiveId + ".json") : null;
-            if (meta == null || !File.Exists(meta))
+            string meta = Path.Combine(vaultDir, "archives", archiveId + ".json");
+            if (!File.Exists(meta))
                 throw Fail("Archive not found: {0}", archiveId);
             return Path.Combine(vaultDir, "archives", archiveId + extension);
         }
@@ -532,8 +527,6 @@ namespace Amazon.Glacier
         /// <summary>Hashes from the current position to the end, then puts the position back.</summary>
         public static string CalculateTreeHash(Stream input)
         {
-            if (input == null)
-                throw new ArgumentNullException("input");
             long start = input.CanSeek ? input.Position : 0;
             var hashes = new List<byte[]>();
             using (SHA256 sha = SHA256.Create())
@@ -559,8 +552,6 @@ namespace Amazon.Glacier
         /// <summary>Combines part hashes (hex, in order) into the hash of the whole.</summary>
         public static string CalculateTreeHash(IEnumerable<string> hashes)
         {
-            if (hashes == null)
-                throw new ArgumentNullException("hashes");
             return Combine(hashes.Select(FromHex).ToList());
         }
 

@@ -51,7 +51,6 @@ namespace Amazon.Glacier.Model
     public class DescribeVaultOutput
     {
         public string VaultName { get; set; }
-        public string VaultARN { get; set; }
         public DateTime CreationDate { get; set; }
         /// <summary>DateTime.MinValue when no inventory job has been run on the vault.</summary>
         public DateTime LastInventoryDate { get; set; }

@@ -16,14 +16,10 @@ namespace Amazon.SimpleNotificationService
     {
         private static readonly Regex TopicNamePattern = new Regex("^[A-Za-z0-9_-]{1,256}$");
 
-        private readonly AWSCredentials _credentials;
         private readonly StandInStore _store;
 
         public AmazonSimpleNotificationServiceClient(AWSCredentials credentials, RegionEndpoint region)
         {
-            if (credentials == null)
-                throw new ArgumentNullException("credentials");
-            _credentials = credentials;
             _store = new StandInStore(region);
         }
 

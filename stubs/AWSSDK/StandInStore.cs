@@ -21,7 +21,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
 using Amazon.Runtime;
 using Newtonsoft.Json;
 
@@ -33,7 +32,6 @@ namespace Amazon.StandIn
         public const string Account = "000000000000";
 
         private static readonly object Gate = new object();
-        private static readonly Regex SafeId = new Regex("^[A-Za-z0-9_-]{1,200}$");
         private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
         {
             Formatting = Formatting.Indented,
@@ -42,8 +40,6 @@ namespace Amazon.StandIn
 
         public StandInStore(RegionEndpoint region)
         {
-            if (region == null)
-                throw new ArgumentNullException("region");
             Region = region.SystemName;
             RegionDir = Path.Combine(Root, Region);
         }
@@ -75,12 +71,6 @@ namespace Amazon.StandIn
         public void Locked(Action action)
         {
             Locked(() => { action(); return 0; });
-        }
-
-        /// <summary>True when the text can name a file: ids are never allowed to reach outside the store.</summary>
-        public static bool IsSafeId(string id)
-        {
-            return id != null && SafeId.IsMatch(id);
         }
 
         public static string NewId()
