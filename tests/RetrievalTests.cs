@@ -399,7 +399,7 @@ namespace AWSGlacier.Tests
         public void HelpDocumentBesideTheProgramRecordsAMessageWhenItCannotOpen()
         {
             TestEnv.Fresh();
-            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "BrideVel.pdf")));
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(new Uri(typeof(frmMain).Assembly.CodeBase).LocalPath), "BrideVel.pdf")));
             using (frmMain form = TestEnv.MainForm())
             {
                 ClickWithNoOpener(form, "helpDocumentToolStripMenuItem_Click");

@@ -22,7 +22,7 @@ namespace AWSGlacier.Tests
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.CurrentDirectory = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Directory.Delete(Root, true);
         }
 
         public static void Fresh()
