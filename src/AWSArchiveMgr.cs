@@ -19,6 +19,9 @@ namespace AWSGlacier
         {
             string msgStatus = "Error deleting archive - check error log";
             _archiveID = archiveID;
+            // A client from an earlier call on this manager is released before it is replaced.
+            if (_client != null)
+                ((IDisposable)_client).Dispose();
             
                 // Unknown region names fall back to US West (Northern California), the same
                 // mapping as the notification topic manager.
@@ -85,7 +88,7 @@ namespace AWSGlacier
 
                 catch (Exception x)
                 {
-                    Console.WriteLine("delete archive: " + archiveID, x);
+                    ConstClass.WriteToDebugLog("delete archive: " + archiveID, x);
                 }
 
 
@@ -114,8 +117,8 @@ namespace AWSGlacier
 
 
         /// <summary>
-        /// Only the client created by the last DeleteArchive call is disposed; earlier clients from
-        /// repeated calls are not.
+        /// Disposes the client of the last DeleteArchive call; earlier ones were disposed as it
+        /// replaced them.
         /// </summary>
         public void Dispose()
         {

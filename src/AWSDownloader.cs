@@ -96,35 +96,36 @@ namespace AWSGlacier
             }
             
                  
-            if (ConstClass.ReceiveSNSAlerts())
-            {
-                // The topic name includes the time to the second, so each request creates a new
-                // topic and a new email subscription; two requests in the same second share a
-                // name.
-                CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
-                // Order matters: CreateTopic must set _snsTopicARN before the vault notifications
-                // are pointed at it, and reading the configuration back then replaces _snsTopicARN
-                // with the topic the vault actually reports.
-                SetVaultNotificationConfig();
-                GetVaultNotificationConfig();
-            }
-
-            // When alerts are off, _snsTopicARN keeps whatever value an earlier request on this
-            // instance left, which may be null.
-            InitiateJobRequest request = new InitiateJobRequest
-            {
-                VaultName = vaultName,
-                
-                JobParameters = new JobParameters
-                {
-                    Type = "inventory-retrieval",
-                    SNSTopic = _snsTopicARN
-                }
-            };
-
-            // Initiate job request
+            // Initiate job request; the alert setup is inside too, so its failure is reported
+            // and the client released like the request's.
             try
             {
+                if (ConstClass.ReceiveSNSAlerts())
+                {
+                    // The topic name includes the time to the second, so each request creates a new
+                    // topic and a new email subscription; two requests in the same second share a
+                    // name.
+                    CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
+                    // Order matters: CreateTopic must set _snsTopicARN before the vault notifications
+                    // are pointed at it, and reading the configuration back then replaces _snsTopicARN
+                    // with the topic the vault actually reports.
+                    SetVaultNotificationConfig();
+                    GetVaultNotificationConfig();
+                }
+
+                // When alerts are off, _snsTopicARN keeps whatever value an earlier request on this
+                // instance left, which may be null.
+                InitiateJobRequest request = new InitiateJobRequest
+                {
+                    VaultName = vaultName,
+                
+                    JobParameters = new JobParameters
+                    {
+                        Type = "inventory-retrieval",
+                        SNSTopic = _snsTopicARN
+                    }
+                };
+
                 // The client is created by the region switch above; any exception from the call is
                 // turned into a user error entry instead of propagating.
                 InitiateJobResponse response = _client.InitiateJob(request);
@@ -267,6 +268,8 @@ namespace AWSGlacier
                 ConstClass.AddToUserErrorList(vaultName + " Inventory Request", x.Message.ToString());
             }
 
+            _client.Dispose();
+
             return jsonResult;
         }
 
@@ -373,6 +376,8 @@ namespace AWSGlacier
                 result = "NO-RESULTS";
             }
 
+            _client.Dispose();
+
             return result;
         }
 
@@ -446,34 +451,35 @@ namespace AWSGlacier
                     break;
             }
                
-            if (ConstClass.ReceiveSNSAlerts())
-            {
-                CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
-                SetVaultNotificationConfig();
-                GetVaultNotificationConfig();
-            }
-
-            InitiateJobRequest request = new InitiateJobRequest
-            {
-                VaultName = vaultName,
-                JobParameters = new JobParameters
-                {
-                    Type = "archive-retrieval",
-                    ArchiveId = archiveID,
-                    Description = "Request " + file,
-                    SNSTopic = _snsTopicARN
-
-                }
-            };
-
-            // Initiate job request
+            // Initiate job request; the alert setup is inside too, so its failure is reported
+            // and the client released like the request's.
             try
             {
+                if (ConstClass.ReceiveSNSAlerts())
+                {
+                    CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
+                    SetVaultNotificationConfig();
+                    GetVaultNotificationConfig();
+                }
+
+                InitiateJobRequest request = new InitiateJobRequest
+                {
+                    VaultName = vaultName,
+                    JobParameters = new JobParameters
+                    {
+                        Type = "archive-retrieval",
+                        ArchiveId = archiveID,
+                        Description = "Request " + file,
+                        SNSTopic = _snsTopicARN
+
+                    }
+                };
+
                 InitiateJobResponse response = _client.InitiateJob(request);
                 string jobId = response.InitiateJobResult.JobId;
 
-                // GetSizeInBytes runs inside the try, so a lookup failure is reported as a failed
-                // archive request even though the job was already started on the service.
+                // GetSizeInBytes runs after the job was started on the service; an archive with no
+                // uploads row is still queued, with size 0.
                 ConstClass.AddToQueue(new QueueDetails{ JobID = jobId,
                                                         Vault = vaultName,
                                                         TopicArn = _snsTopicARN,
@@ -557,29 +563,30 @@ namespace AWSGlacier
                     break;
             }
                
-            if (ConstClass.ReceiveSNSAlerts())
-            {
-                CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
-                SetVaultNotificationConfig();
-                GetVaultNotificationConfig();
-            }
-
-            InitiateJobRequest request = new InitiateJobRequest
-            {
-                VaultName = vaultName,
-                JobParameters = new JobParameters
-                {
-                    Type = "archive-retrieval",
-                    ArchiveId = archiveID,
-                    Description = "Request " + file,
-                    SNSTopic = _snsTopicARN
-
-                }
-            };
-
-            // Initiate job request
+            // Initiate job request; the alert setup is inside too, so its failure is reported
+            // and the client released like the request's.
             try
             {
+                if (ConstClass.ReceiveSNSAlerts())
+                {
+                    CreateTopic("OpenGlacier-Request-" + System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
+                    SetVaultNotificationConfig();
+                    GetVaultNotificationConfig();
+                }
+
+                InitiateJobRequest request = new InitiateJobRequest
+                {
+                    VaultName = vaultName,
+                    JobParameters = new JobParameters
+                    {
+                        Type = "archive-retrieval",
+                        ArchiveId = archiveID,
+                        Description = "Request " + file,
+                        SNSTopic = _snsTopicARN
+
+                    }
+                };
+
                 InitiateJobResponse response = _client.InitiateJob(request);
                 string jobId = response.InitiateJobResult.JobId;
 
@@ -611,7 +618,7 @@ namespace AWSGlacier
 
         /// <summary>
         /// Takes the size of the first uploads row whose response matches the archive ID; with no
-        /// matching row, Rows[0] throws.
+        /// matching row the size is not known and 0 is returned.
         /// </summary>
         private long GetSizeInBytes(string archiveID)
         {
@@ -623,7 +630,8 @@ namespace AWSGlacier
 
             using (DataTable dataTable = db.GetDataSet(dsql))
             {
-                fullSize = Convert.ToInt64(dataTable.Rows[0]["size"]);
+                if (dataTable.Rows.Count > 0)
+                    fullSize = Convert.ToInt64(dataTable.Rows[0]["size"]);
             }
 
             return fullSize;
@@ -762,8 +770,8 @@ namespace AWSGlacier
                                 double progress;
                                 // Percentage of the expected size read so far, taken from the
                                 // queued SizeInBytes; for example 524288 bytes read of 2097152
-                                // expected gives 25.
-                                progress = ((double)bytesRead / (double)progressLevel) * 100;
+                                // expected gives 25. A size of 0 is not known and shows 0.
+                                progress = progressLevel > 0 ? ((double)bytesRead / (double)progressLevel) * 100 : 0;
 
                                 
                                 // Writes only the bytes from this read, never the whole buffer,
@@ -806,6 +814,8 @@ namespace AWSGlacier
                 ConstClass.WriteToDebugLog("download", x1);
                 result = "Archive not yet available";
             }               
+
+            _client.Dispose();
 
             return result;
         }
@@ -890,6 +900,7 @@ namespace AWSGlacier
                     subscribeRequest1.Endpoint = emailAddress;
 
                     snsClient1.Subscribe(subscribeRequest1);
+                    snsClient1.Dispose();
 
                     break;
 
@@ -911,6 +922,7 @@ namespace AWSGlacier
                     subscribeRequest2.Endpoint = emailAddress;
 
                     snsClient2.Subscribe(subscribeRequest2);
+                    snsClient2.Dispose();
 
                     break;
 
@@ -932,6 +944,7 @@ namespace AWSGlacier
                     subscribeRequest3.Endpoint = emailAddress;
 
                     snsClient3.Subscribe(subscribeRequest3);
+                    snsClient3.Dispose();
 
                     break;
 
@@ -953,6 +966,7 @@ namespace AWSGlacier
                     subscribeRequest4.Endpoint = emailAddress;
 
                     snsClient4.Subscribe(subscribeRequest4);
+                    snsClient4.Dispose();
 
                     break;
 
@@ -974,6 +988,7 @@ namespace AWSGlacier
                     subscribeRequest5.Endpoint = emailAddress;
 
                     snsClient5.Subscribe(subscribeRequest5);
+                    snsClient5.Dispose();
 
                     break;
 
@@ -994,6 +1009,7 @@ namespace AWSGlacier
                     subscribeRequest6.Endpoint = emailAddress;
 
                     snsClient6.Subscribe(subscribeRequest6);
+                    snsClient6.Dispose();
 
                     break;
             }    

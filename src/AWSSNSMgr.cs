@@ -39,19 +39,29 @@ namespace AWSGlacier
             }
 
             ListTopicsRequest listTopicsRequest = new ListTopicsRequest();
-            // Only one ListTopics call is made, so only the first page of topics is deleted.
-            ListTopicsResponse responseList = _snsClient.ListTopics(listTopicsRequest);
-
-            foreach (Topic t in responseList.ListTopicsResult.Topics)
+            try
             {
-                // Every topic in the region is deleted, not only ones this program created.
-                DeleteTopic(t.TopicArn);
-                
-            }
+                // Topics come a page at a time; the next token names the next page.
+                do
+                {
+                    ListTopicsResponse responseList = _snsClient.ListTopics(listTopicsRequest);
 
-            // Disposed after use, so a new client is built on each call; an exception before here
-            // leaves it undisposed.
-            _snsClient.Dispose();
+                    foreach (Topic t in responseList.ListTopicsResult.Topics)
+                    {
+                        // Every topic in the region is deleted, not only ones this program created.
+                        DeleteTopic(t.TopicArn);
+                        
+                    }
+
+                    listTopicsRequest.NextToken = responseList.ListTopicsResult.NextToken;
+                } while (listTopicsRequest.NextToken != null);
+            }
+            finally
+            {
+                // Disposed after use, also when a call fails, so a new client is built on each
+                // call.
+                _snsClient.Dispose();
+            }
         }
 
         private void DeleteTopic(string topic)

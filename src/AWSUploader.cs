@@ -102,8 +102,11 @@ namespace AWSGlacier
                     // The archive is described by the bare file name, not the full path.
                     var result = _manager.Upload(_vaultName, ConstClass.JustFileName(_filePath), _filePath, uploadOptions);
                     _archiveId = result.ArchiveId;
+                    // The upload call returns only when the transfer is done, whatever progress
+                    // it last reported (an empty file reports none).
+                    _uploadCompleted = true;
                 }
-                // Waits, polling each second, until the progress handler has seen 100 percent.
+                // Waits, polling each second, until the upload is done.
                 while (!_uploadCompleted)
                 {
                     System.Threading.Thread.Sleep(1000);
@@ -197,7 +200,7 @@ namespace AWSGlacier
 
                 if (_currentPercentage == 100)
                 {
-                    // Reaching 100 is what releases the wait loop in Upload.
+                    // Reaching 100 also marks the upload done for the wait loop in Upload.
                     _uploadCompleted = true;
                 }
 

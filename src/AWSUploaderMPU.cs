@@ -36,8 +36,8 @@ namespace AWSGlacier
         static private long _partSize = 16 * (1024 * 1024);
 
         /// <summary>
-        /// Set by the progress handler from the transfer callback and polled by the upload loops,
-        /// so it is volatile.
+        /// Set when a part call returns and by the progress handler from the transfer callback,
+        /// and polled by the upload loops, so it is volatile.
         /// </summary>
         private volatile bool _uploadCompleted = false;
         private int _currentPercentage = -1;
@@ -146,25 +146,31 @@ namespace AWSGlacier
 
             try
             {
-                ListPartsRequest listRequest = new ListPartsRequest
+                // The service answers a page at a time; its marker names the next page.
+                do
                 {
-                    Marker = Marker,
-                    UploadId = uploadID,
-                    VaultName = _vaultName
-                };
-                ListPartsResponse listPartsResponse = _client.ListParts(listRequest);
+                    ListPartsRequest listRequest = new ListPartsRequest
+                    {
+                        Marker = Marker,
+                        UploadId = uploadID,
+                        VaultName = _vaultName
+                    };
+                    ListPartsResponse listPartsResponse = _client.ListParts(listRequest);
 
-                var result = listPartsResponse.ListPartsResult;
+                    var result = listPartsResponse.ListPartsResult;
 
-                foreach (Amazon.Glacier.Model.PartListElement part in result.Parts)
-                {
-                    test.RangeInBytes = part.RangeInBytes;
-                    test.HasSHA256TreeHash = part.SHA256TreeHash;
-                    test.UploadId = uploadID;
-                    // ListParts is a struct, so each Add boxes a separate copy and reusing test is
-                    // harmless.
-                    parts.Add(test);
-                }
+                    foreach (Amazon.Glacier.Model.PartListElement part in result.Parts)
+                    {
+                        test.RangeInBytes = part.RangeInBytes;
+                        test.HasSHA256TreeHash = part.SHA256TreeHash;
+                        test.UploadId = uploadID;
+                        // ListParts is a struct, so each Add boxes a separate copy and reusing test is
+                        // harmless.
+                        parts.Add(test);
+                    }
+
+                    Marker = result.Marker;
+                } while (Marker != null);
             }
             catch(Exception ex)
             {
@@ -284,8 +290,9 @@ namespace AWSGlacier
 
                     //Upload part here.
                     _client.UploadMultipartPart(uploadMPUrequest);
-                    // Waits until the progress handler has seen 100 percent before the part is
-                    // logged.
+                    // The call returns only when the part is sent, whatever progress it last
+                    // reported, so the wait below ends at once.
+                    _uploadCompleted = true;
                     while (_uploadCompleted == false)
                     {
                         Thread.Sleep(1000);
@@ -356,6 +363,7 @@ namespace AWSGlacier
 
                     //Upload part here.
                     _client.UploadMultipartPart(uploadMPUrequest);
+                    _uploadCompleted = true;
                     while (_uploadCompleted == false)
                     {
                         Thread.Sleep(1000);

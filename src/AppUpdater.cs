@@ -13,10 +13,10 @@ namespace AWSGlacier
         public static Version CheckForUpdate()
         {
             Version ver = null;
+            XmlTextReader reader = null;
 
             try
             {
-                XmlTextReader reader = null;
                 string startupPath = "http://updates.example/app/appinfo.xml";
                 reader = new XmlTextReader(startupPath);
                 // No resolver, so DTDs and external entities named in the downloaded document are
@@ -54,14 +54,18 @@ namespace AWSGlacier
 
                     }
                 }
-
-                reader.Close();
             }
             catch (Exception ex)
             {
                 // Any failure, network or parse, is only logged so a failed update check never
                 // stops the program.
                 ConstClass.WriteToDebugLog("Check for App Update", ex);
+            }
+            finally
+            {
+                // Closed also after a failure, with its network stream.
+                if (reader != null)
+                    reader.Close();
             }
 
             return ver;

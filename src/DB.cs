@@ -80,23 +80,24 @@ namespace AWSGlacier
             using (SqlCeConnection c = new SqlCeConnection(GetConnStr()))
             {
                 c.Open();
-                SqlCeCommand command = new SqlCeCommand(sql, c);
-
-                for (int i = 0; i < Values.Length; i++)
+                using (SqlCeCommand command = new SqlCeCommand(sql, c))
                 {
-                    command.Parameters.Add(new SqlCeParameter());
-                    // Unlike ExecuteSQL, null values are not converted here.
-                    command.Parameters[i].Value = Values[i];
+                    for (int i = 0; i < Values.Length; i++)
+                    {
+                        command.Parameters.Add(new SqlCeParameter());
+                        // Null values are sent as DBNull, as in ExecuteSQL.
+                        command.Parameters[i].Value = Values[i] ?? DBNull.Value;
+                    }
+
+                    command.ExecuteNonQuery();
+
+                    // @@IDENTITY is read on the same open connection, because it returns the last
+                    // identity generated on that connection.
+                    command.CommandText = "SELECT @@IDENTITY";
+                    // The identity comes back as a decimal, so it is unboxed as decimal before the
+                    // conversion to Int32.
+                    id = Convert.ToInt32((decimal)command.ExecuteScalar());
                 }
-
-                command.ExecuteNonQuery();
-
-                // @@IDENTITY is read on the same open connection, because it returns the last
-                // identity generated on that connection.
-                command.CommandText = "SELECT @@IDENTITY";
-                // The identity comes back as a decimal, so it is unboxed as decimal before the
-                // conversion to Int32.
-                id = Convert.ToInt32((decimal)command.ExecuteScalar());
             }
             return id;
         }

@@ -44,8 +44,9 @@ namespace AWSGlacier
                 RefreshVaultDetails_req();
                 RefreshRequestQueue();
             }
-            catch
+            catch (Exception x)
             {
+                ConstClass.AddToUserErrorList("Start", x.Message.ToString());
                 tabControl1.SelectedIndex = 4;
             }
             finally
@@ -1923,6 +1924,7 @@ namespace AWSGlacier
                     if (dt.Rows.Count > 0)
                     {
                         string archive_id, vault, region;
+                        bool allDeleted = true;
                         foreach (DataRow dr in dt.Rows)
                         {
                             Application.DoEvents();
@@ -1934,12 +1936,19 @@ namespace AWSGlacier
                             using (AWSArchiveMgr awsArMgr = new AWSArchiveMgr())
                             {
                                 string wsResult = awsArMgr.DeleteArchive(archive_id, region, vault);
+                                //an archive that was not deleted keeps its records
+                                if (wsResult != "Archive deleted successfully")
+                                {
+                                    allDeleted = false;
+                                    continue;
+                                }
                             }
                             //set deleted in uploads
                             mydb.ExecuteSQL("UPDATE uploads SET deleted = 'Y' WHERE response = '" + SqlEscape(archive_id) + "'");
                         }
                         // destroy all rows from inventory - and refresh
-                        mydb.ExecuteSQL("DELETE FROM vault_inventory");
+                        if (allDeleted)
+                            mydb.ExecuteSQL("DELETE FROM vault_inventory");
                         ConstClass.AddToUserErrorList("Delete Request(s)", "Vault Inventory Response delete requested.");
                     }
                     RefreshMessages();
@@ -1990,6 +1999,13 @@ namespace AWSGlacier
 
         private void AppUpdateCompleted(Object sender, AsyncCompletedEventArgs e)
         {
+            //a failed or cancelled download is no installer to start
+            if (e.Error != null || e.Cancelled)
+            {
+                ConstClass.AddToUserErrorList("Check for Update", e.Error != null ? e.Error.Message : "Download cancelled");
+                RefreshMessages();
+                return;
+            }
             Process.Start(ApplicationStorage.DownloadDir + "SetupBrideVel.msi");
             Application.Exit();
         }
@@ -2011,7 +2027,7 @@ namespace AWSGlacier
                     client.DownloadFileCompleted += new AsyncCompletedEventHandler(AppUpdateCompleted);
                     client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(AppUpdateChanged);
                     //clear any previous setup downloads
-                    File.Delete(ApplicationStorage.DownloadDir + "SetupBrideVel.msi.msi");
+                    File.Delete(ApplicationStorage.DownloadDir + "SetupBrideVel.msi");
                     client.DownloadFileAsync(new Uri("https://updates.example/app/SetupBrideVel.msi"), ApplicationStorage.DownloadDir + "SetupBrideVel.msi");
                 }
             }
@@ -2148,6 +2164,7 @@ namespace AWSGlacier
                     if (dt.Rows.Count > 0)
                     {
                         string archive_id, vault, region;
+                        bool allDeleted = true;
                         foreach (DataRow dr in dt.Rows)
                         {
                             Application.DoEvents();
@@ -2159,12 +2176,19 @@ namespace AWSGlacier
                             using (AWSArchiveMgr awsArMgr = new AWSArchiveMgr())
                             {
                                 string wsResult = awsArMgr.DeleteArchive(archive_id, region, vault);
+                                //an archive that was not deleted keeps its records
+                                if (wsResult != "Archive deleted successfully")
+                                {
+                                    allDeleted = false;
+                                    continue;
+                                }
                             }
                             //set deleted in uploads
                             mydb.ExecuteSQL("UPDATE uploads SET deleted = 'Y' WHERE response = '" + SqlEscape(archive_id) + "'");
                         }
                         // destroy the row from inventory - and refresh
-                        mydb.ExecuteSQL("DELETE FROM vault_inventory WHERE archive_id = '" + SqlEscape(_archiveToRequest.ArchiveID) + "'");
+                        if (allDeleted)
+                            mydb.ExecuteSQL("DELETE FROM vault_inventory WHERE archive_id = '" + SqlEscape(_archiveToRequest.ArchiveID) + "'");
                         ConstClass.AddToUserErrorList("Delete Request(s)", _archiveToRequest.FileName + " delete requested.");
                     }
                     RefreshMessages();

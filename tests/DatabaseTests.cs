@@ -49,6 +49,9 @@ namespace AWSGlacier.Tests
             Assert.True(Convert.ToInt64(rows[0]["job_id"]) < Convert.ToInt64(rows[1]["job_id"]));
             foreach (DataRow row in rows)
                 Assert.Contains("\"ArchiveDescription\": \"" + row["file_name"] + "\"", File.ReadAllText(Path.Combine(archives, row["response"] + ".json")));
+
+            int id = new DB().ExecuteReturnIdentity("INSERT INTO uploads (file_name, region) VALUES (?, ?)", "c.txt", null);
+            Assert.Equal("c.txt|", TestEnv.Rows("SELECT file_name, region FROM uploads WHERE job_id = " + id));
         }
 
         // The bare name is taken after either separator.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -167,18 +168,24 @@ namespace AWSGlacier.Tests
         {
             TestEnv.Fresh();
             Assert.True(new AWSVault().CreateVault("big", Oregon));
-            string file = TestEnv.MakeFile(Path.Combine(TestEnv.NewDir(), "big.bin"), 3 << 20);
-            string uploadId, hash;
+            // 51 parts of 1 MiB: more than the service lists in one answer
+            string file = TestEnv.MakeFile(Path.Combine(TestEnv.NewDir(), "big.bin"), 51 << 20);
+            string uploadId;
+            var sent = new List<string>();
             using (AmazonGlacierClient client = new AmazonGlacierClient(new BasicAWSCredentials("access", "secret"), RegionEndpoint.USWest2))
             using (FileStream input = File.OpenRead(file))
             {
                 uploadId = client.InitiateMultipartUpload(new InitiateMultipartUploadRequest { VaultName = "big", PartSize = 1 << 20, ArchiveDescription = "big.bin" })
                     .InitiateMultipartUploadResult.UploadId;
-                Stream part = GlacierUtils.CreatePartStream(input, 1 << 20);
-                hash = TreeHashGenerator.CalculateTreeHash(part);
-                UploadMultipartPartRequest request = new UploadMultipartPartRequest { VaultName = "big", UploadId = uploadId, Body = part, Checksum = hash };
-                request.SetRange(0, (1 << 20) - 1);
-                client.UploadMultipartPart(request);
+                for (int start = 0; start < 51 << 20; start += 1 << 20)
+                {
+                    Stream part = GlacierUtils.CreatePartStream(input, 1 << 20);
+                    string hash = TreeHashGenerator.CalculateTreeHash(part);
+                    UploadMultipartPartRequest request = new UploadMultipartPartRequest { VaultName = "big", UploadId = uploadId, Body = part, Checksum = hash };
+                    request.SetRange(start, start + (1 << 20) - 1);
+                    client.UploadMultipartPart(request);
+                    sent.Add(start + "-" + (start + (1 << 20) - 1) + "|" + hash);
+                }
             }
             ConstClass.LogMPUStart(uploadId, file, "big", Oregon);
             ConstClass.LogMPUStart("unknown-upload", file, "big", Oregon);
@@ -188,10 +195,10 @@ namespace AWSGlacier.Tests
                 form.Show();
                 ListView uploads = TestEnv.Get<ListView>(form, "lvUploads"), parts = TestEnv.Get<ListView>(form, "lvParts");
                 Assert.Equal(new[] { "unknown-upload", uploadId }.OrderBy(x => x), Items(uploads).Select(r => r.Split('|')[0]).OrderBy(x => x));
-                Assert.All(Items(uploads), r => Assert.Equal("big.bin|big|" + Oregon + "|" + (3 << 20) + "|", string.Join("|", r.Split('|').Skip(1).Take(5))));
+                Assert.All(Items(uploads), r => Assert.Equal("big.bin|big|" + Oregon + "|" + (51 << 20) + "|", string.Join("|", r.Split('|').Skip(1).Take(5))));
 
                 TestEnv.Select(form, "lvUploads", uploadId);
-                Assert.Equal(new[] { "0-1048575|" + hash }, Items(parts));
+                Assert.Equal(sent, Items(parts));
                 TestEnv.Select(form, "lvUploads", "unknown-upload");
                 Assert.Equal("Nothing from Glacier", parts.Items.Cast<ListViewItem>().Single().Text);
 

@@ -205,6 +205,11 @@ namespace AWSGlacier.Tests
                 string[] inventory = Cells(Row(form, "lvVaultDetails_req", "a.bin"));
                 Assert.Equal(new[] { "v1", "us-west-1", "2621440 [2.5MB]", ArchiveId("a.bin") }, new[] { inventory[1], inventory[2], inventory[4], inventory[6] });
                 Assert.Equal("Y", Processed("inventory-retrieval"));
+                string json = File.ReadAllText(ApplicationStorage.DownloadDir + "vault_inventory");
+                Assert.Contains(ArchiveId("a.bin"), json);
+                string output = TestEnv.NewDir();
+                Assert.Equal(json, new AWSDownloader().DownloadOutput(Queue("inventory-retrieval").Rows[0]["job_id"].ToString(), Region, "v1", output));
+                Assert.Equal(json, File.ReadAllText(output));
 
                 var shown = new List<string>();
                 ToolStripLabel message = TestEnv.Get<ToolStripLabel>(form, "lblQueueMessage");
@@ -218,6 +223,25 @@ namespace AWSGlacier.Tests
                 Assert.Equal("Y", Cells(Row(form, "lvRequestQueue", "archive-retrieval"))[5]);
 
                 Assert.Equal("The selected request has already been processed", ClickOn(form, "lvRequestQueue", "archive-retrieval", "btnProcessJob_tab4_Click", "lblQueueMessage"));
+            }
+        }
+
+        // J10, J13: an archive whose uploads row is gone (after the list was shown) is still queued, and downloads
+        [Fact]
+        public void ArchiveWithoutUploadsRowIsQueuedAndDownloads()
+        {
+            TestEnv.Fresh();
+            MakeVault("v1");
+            string path = Upload("v1", "a.bin", 3000);
+            string archiveId = ArchiveId("a.bin");
+            new DB().ExecuteSQL("DELETE FROM uploads");
+            Assert.Equal("OK", new AWSDownloader().Request_Archive(archiveId, "v1", Region, "a.bin"));
+
+            using (frmMain form = TestEnv.MainForm())
+            {
+                Tab(form, 2);
+                Assert.Equal("Vault archive has been downloaded", ClickOn(form, "lvRequestQueue", "archive-retrieval", "btnProcessJob_tab4_Click", "lblQueueMessage"));
+                AssertDownloaded(path);
             }
         }
 

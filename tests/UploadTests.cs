@@ -39,6 +39,12 @@ namespace AWSGlacier.Tests
                 Assert.Equal("small.bin uploaded before", TestEnv.Text(form, "lblUploadStatus"));
                 Assert.Single(Rows(form));
                 Assert.Equal(1, new DB().GetDataSet("SELECT * FROM uploads").Rows.Count);
+
+                // An empty file: its transfer reports no progress, and the upload still ends.
+                TestEnv.Get<TextBox>(form, "tbFileName").Text = TestEnv.MakeFile(Path.Combine(TestEnv.Root, "j6", "empty.txt"), 0);
+                TestEnv.Click(form, "toolStripUpload_Click");
+                WaitForUpload(form, 30);
+                Assert.Equal("Y", Col(Rows(form).Single(r => r.Text == "empty.txt"), 7));
             }
         }
 
@@ -160,13 +166,13 @@ namespace AWSGlacier.Tests
             WaitForUpload(form);
         }
 
-        static void WaitForUpload(frmMain form)
+        static void WaitForUpload(frmMain form, int seconds = 600)
         {
             TestEnv.PumpUntil(() =>
             {
                 string status = TestEnv.Text(form, "lblUploadStatus");
                 return (status == "Success" || status.StartsWith("Failure")) && !Globals.Uploading;
-            }, 600);
+            }, seconds);
             Assert.Equal("Success", TestEnv.Text(form, "lblUploadStatus"));
         }
 

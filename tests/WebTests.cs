@@ -115,6 +115,12 @@ namespace AWSGlacier.Tests
                 string newer = File.ReadAllText(Path.Combine(WebDir, "appinfo.xml")).Replace("1.0.0.0", "9.1.0.0");
                 Assert.Equal("New version available.", Serving(newer, () => CheckForUpdateAnswering(form, DialogResult.No)));
                 Assert.False(File.Exists(ApplicationStorage.DownloadDir + "SetupBrideVel.msi"));
+
+                // Yes: the installer can't be fetched here, so nothing is started and the program stays.
+                Assert.Equal("New version available.", Serving(newer, () => CheckForUpdateAnswering(form, DialogResult.Yes)));
+                TestEnv.PumpUntil(() => ConstClass.GetMessages().Count > 0, 60);
+                Assert.Equal("Check for Update", ConstClass.GetMessages().Cast<Messages>().Single().Job);
+                Assert.True(form.Visible);
             }
 
             Assert.Null(Serving("<?xml version=\"1.0\"?><other><version>9.1.0.0</version></other>", AppUpdater.CheckForUpdate));

@@ -324,19 +324,28 @@ namespace Amazon.Glacier
             return new UploadMultipartPartResponse();
         }
 
+        /// <summary>
+        /// Up to 50 parts a page, in range order; the marker is the start of the next page's first
+        /// part.
+        /// </summary>
         public ListPartsResponse ListParts(ListPartsRequest request)
         {
-            List<PartListElement> parts = _store.Locked(() =>
+            List<PartRecord> parts = _store.Locked(() =>
             {
                 string uploadDir;
                 UploadRecord upload = ReadUpload(request.VaultName, request.UploadId, out uploadDir);
-                return upload.Parts.OrderBy(x => x.Start).Select(x => new PartListElement
+                long from = request.Marker == null ? 0 : long.Parse(request.Marker, CultureInfo.InvariantCulture);
+                return upload.Parts.Where(x => x.Start >= from).OrderBy(x => x.Start).Take(51).ToList();
+            });
+            return new ListPartsResponse { ListPartsResult = new ListPartsResult
+            {
+                Parts = parts.Take(50).Select(x => new PartListElement
                 {
                     RangeInBytes = x.Start.ToString(CultureInfo.InvariantCulture) + "-" + x.End.ToString(CultureInfo.InvariantCulture),
                     SHA256TreeHash = x.SHA256TreeHash
-                }).ToList();
-            });
-            return new ListPartsResponse { ListPartsResult = new ListPartsResult { Parts = parts } };
+                }).ToList(),
+                Marker = parts.Count > 50 ? parts[50].Start.ToString(CultureInfo.InvariantCulture) : null
+            } };
         }
 
         public CompleteMultipartUploadResponse CompleteMultipartUpload(CompleteMultipartUploadRequest request)

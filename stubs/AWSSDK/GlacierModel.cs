@@ -210,7 +210,7 @@ namespace Amazon.Glacier.Model
     {
         public string VaultName { get; set; }
         public string UploadId { get; set; }
-        /// <summary>Accepted but not needed: all parts come back in one answer.</summary>
+        /// <summary>Where the page starts: the Marker of the page before, or null for the first.</summary>
         public string Marker { get; set; }
     }
 
@@ -222,6 +222,8 @@ namespace Amazon.Glacier.Model
     public class ListPartsResult
     {
         public List<PartListElement> Parts { get; set; }
+        /// <summary>Where the next page starts; null on the last page.</summary>
+        public string Marker { get; set; }
     }
 
     public class PartListElement

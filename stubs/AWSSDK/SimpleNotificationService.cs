@@ -68,20 +68,29 @@ namespace Amazon.SimpleNotificationService
             return new SubscribeResponse { SubscribeResult = new SubscribeResult { SubscriptionArn = subscriptionArn } };
         }
 
+        /// <summary>
+        /// Up to 100 topics a page, by name; the next token is the name of the last topic given,
+        /// so topics deleted meanwhile don't shift the next page.
+        /// </summary>
         public ListTopicsResponse ListTopics(ListTopicsRequest request)
         {
-            List<Topic> topics = _store.Locked(() =>
+            List<TopicRecord> topics = _store.Locked(() =>
             {
                 string dir = Path.Combine(_store.RegionDir, "sns");
                 if (!Directory.Exists(dir))
-                    return new List<Topic>();
+                    return new List<TopicRecord>();
                 return Directory.GetFiles(dir, "*.json")
                     .Select(StandInStore.Read<TopicRecord>)
+                    .Where(t => request.NextToken == null || string.CompareOrdinal(t.Name, request.NextToken) > 0)
                     .OrderBy(t => t.Name, StringComparer.Ordinal)
-                    .Select(t => new Topic { TopicArn = t.TopicArn })
+                    .Take(101)
                     .ToList();
             });
-            return new ListTopicsResponse { ListTopicsResult = new ListTopicsResult { Topics = topics } };
+            return new ListTopicsResponse { ListTopicsResult = new ListTopicsResult
+            {
+                Topics = topics.Take(100).Select(t => new Topic { TopicArn = t.TopicArn }).ToList(),
+                NextToken = topics.Count > 100 ? topics[99].Name : null
+            } };
         }
 
         /// <summary>Deletes the topic and its subscriptions; deleting a topic that is gone is no error.</summary>
@@ -175,6 +184,8 @@ namespace Amazon.SimpleNotificationService.Model
 
     public class ListTopicsRequest
     {
+        /// <summary>The NextToken of the page before, or null for the first page.</summary>
+        public string NextToken { get; set; }
     }
 
     public class ListTopicsResponse
@@ -185,6 +196,8 @@ namespace Amazon.SimpleNotificationService.Model
     public class ListTopicsResult
     {
         public List<Topic> Topics { get; set; }
+        /// <summary>Where the next page starts; null on the last page.</summary>
+        public string NextToken { get; set; }
     }
 
     public class Topic

@@ -91,8 +91,8 @@ namespace Amazon.StandIn
 
         /// <summary>
         /// Reads the body from its current position to the end into a new file under tmp/, telling
-        /// the handler the percentage read after each chunk, ending with exactly 100 (also for an
-        /// empty body). The body is not closed: the caller owns it.
+        /// the handler the percentage read after each chunk, ending with exactly 100; an empty body
+        /// has no chunk and tells nothing. The body is not closed: the caller owns it.
         /// </summary>
         public string Receive(Stream body, object sender, EventHandler<StreamTransferProgressArgs> progress, out long length)
         {
@@ -126,7 +126,7 @@ namespace Amazon.StandIn
                 File.Delete(path);
                 throw;
             }
-            if (progress != null)
+            if (progress != null && done > 0)
                 progress(sender, new StreamTransferProgressArgs(100));
             length = done;
             return path;

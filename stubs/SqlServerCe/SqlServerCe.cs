@@ -100,13 +100,18 @@ namespace System.Data.SqlServerCe
 
         /// <summary>
         /// Builds the same statement for SQLite, with the T-SQL rewritten and the parameters
-        /// added. A null value is sent as DBNull.
+        /// added. A parameter whose value is null counts as not supplied and fails the statement;
+        /// NULL is sent as DBNull.
         /// </summary>
         internal SqliteCommand ToSqlite()
         {
             SqliteCommand command = new SqliteCommand(Translate(CommandText), _connection.Sqlite);
-            foreach (SqlCeParameter p in Parameters)
-                command.Parameters.Add(new SqliteParameter { Value = p.Value ?? DBNull.Value });
+            for (int i = 0; i < Parameters.Count; i++)
+            {
+                if (Parameters[i].Value == null)
+                    throw new InvalidOperationException("Parameter " + (i + 1) + " has no value.");
+                command.Parameters.Add(new SqliteParameter { Value = Parameters[i].Value });
+            }
             return command;
         }
 
