@@ -10,7 +10,7 @@ namespace AWSGlacier.Tests
     {
         const string Oregon = "US West (Oregon)";
 
-        // J17's day rule beyond the timer's own runs: yesterday's run does not count.
+        // The schedule's day rule beyond the timer's own runs: yesterday's run does not count.
         [Fact]
         public void RanTodayDoesNotHoldForYesterdaysRun()
         {

@@ -22,7 +22,6 @@ namespace AWSGlacier.Tests
             return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
         }
 
-        // J2
         [Fact]
         public void SettingsAreSavedAndReadBackAndABadEmailIsRefused()
         {
@@ -56,7 +55,6 @@ namespace AWSGlacier.Tests
             return Application.OpenForms.OfType<frmSchedule>().Single();
         }
 
-        // J17
         [Fact]
         public void ScheduleIsSavedShownRunOnceADayForNewFilesAndDeleted()
         {
@@ -118,7 +116,6 @@ namespace AWSGlacier.Tests
                 "parts:" + TestEnv.Rows("SELECT upload_id FROM mpu_parts ORDER BY upload_id"));
         }
 
-        // J18
         [Fact]
         public void EachCleanUpRemovesOnlyTheRowsItNames()
         {
@@ -162,7 +159,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J19
         [Fact]
         public void MpuReviewListsUploadsWithTheServicePartsAndMarksOneErrored()
         {
@@ -208,7 +204,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J25
         [Fact]
         public void AboutShowsTheVersionAndClosesOnAClickOnceTheMainWindowIsUp()
         {

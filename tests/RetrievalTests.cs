@@ -85,7 +85,6 @@ namespace AWSGlacier.Tests
             return Sql("SELECT * FROM request_queue WHERE request_type = '" + type + "'");
         }
 
-        // J10
         [Fact]
         public void RequestArchiveFromUploadHistoryQueuesJobAndRefusesUnfitRows()
         {
@@ -121,7 +120,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J11
         [Fact]
         public void DeleteArchiveRemovesItAtServiceAndShowsRowDeleted()
         {
@@ -143,7 +141,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J12
         [Fact]
         public void RequestVaultInventoryQueuesJobAndRefusesNoSelectionOrEmptyVault()
         {
@@ -190,7 +187,6 @@ namespace AWSGlacier.Tests
             return Queue(type).Rows[0]["processed"].ToString();
         }
 
-        // J13
         [Fact]
         public void ProcessSelectedJobLoadsInventoryAndDownloadsArchive()
         {
@@ -226,7 +222,7 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J10, J13: an archive whose uploads row is gone (after the list was shown) is still queued, and downloads
+        // An archive whose uploads row is gone (after the list was shown) is still queued, and downloads
         [Fact]
         public void ArchiveWithoutUploadsRowIsQueuedAndDownloads()
         {
@@ -245,7 +241,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J14
         [Fact]
         public void TimerProcessesUnprocessedJobsEvery21600Ticks()
         {
@@ -264,7 +259,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J15
         [Fact]
         public void InventoryTabRequestsAddsToHistoryDeletesAndRefreshes()
         {
@@ -310,7 +304,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J16
         [Fact]
         public void FailedCallsAreListedInMessagesNewestFirst()
         {
@@ -357,7 +350,6 @@ namespace AWSGlacier.Tests
             Assert.Equal("email:alerts@example.com", string.Join(",", topic["Subscriptions"].Select(s => s["Protocol"] + ":" + s["Endpoint"])));
         }
 
-        // J20
         [Fact]
         public void WithAlertsOnRequestsMakeTopicSubscribeEmailAndSetVaultNotifications()
         {
@@ -383,7 +375,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J21
         [Fact]
         public void TestStuffButtonDeletesOldTopicsInAllRegions()
         {
@@ -418,7 +409,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J23
         [Fact]
         public void HelpDocumentBesideTheProgramRecordsAMessageWhenItCannotOpen()
         {
@@ -433,7 +423,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J24
         [Fact]
         public void OpenDownloadFolderRecordsMissingDirectoryWhenItCannotOpen()
         {
@@ -448,7 +437,7 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J26: Xvfb has no window manager, so the window can't be minimised here; it starts in the tray state frmMain_Resize leaves.
+        // Xvfb has no window manager, so the window can't be minimised here; it starts in the tray state frmMain_Resize leaves.
         [Fact]
         public void TrayIconClickRestoresWindow()
         {
@@ -467,7 +456,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J28
         [Fact]
         public void ExitEndsTheProgramsMessageLoop()
         {

@@ -7,7 +7,7 @@ namespace AWSGlacier.Tests
 {
     public class StartTests
     {
-        // J1: first start from an empty data folder, as Program.Main does it.
+        // First start from an empty data folder, as Program.Main does it.
         [Fact]
         public void FirstStartMakesFoldersCopiesDatabaseAndOpensMainWindow()
         {

@@ -20,7 +20,6 @@ namespace AWSGlacier.Tests
         const string Region = "EU (Ireland)";
         const long PartSize = 16 << 20;
 
-        // J6
         [Fact]
         public void SmallFileUploadsOnceAndNewFilesOnlySkipsRepeat()
         {
@@ -48,7 +47,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J7
         [Fact]
         public void LargeFileUploadsInSixteenMiBParts()
         {
@@ -69,7 +67,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J8
         [Fact]
         public void DirectoryUploadsEveryNonHiddenFileOnce()
         {
@@ -93,7 +90,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J9
         [Fact]
         public void FailedUploadsUploadAgainAndMultipartResumesAfterRecordedParts()
         {
@@ -124,7 +120,6 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J27
         [Fact]
         public void DroppedFileFillsFileBoxAndMissingOneIsIgnored()
         {

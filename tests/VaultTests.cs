@@ -22,7 +22,6 @@ namespace AWSGlacier.Tests
         static string[] Items(frmMain form, string comboBox) =>
             TestEnv.Get<ToolStripComboBox>(form, comboBox).Items.Cast<object>().Select(o => o.ToString()).ToArray();
 
-        // J3, J4
         [Fact]
         public void CreatedVaultIsListedWithRegionAndOfferedForUploadAndRefreshListsAllRegions()
         {
@@ -52,7 +51,7 @@ namespace AWSGlacier.Tests
             }
         }
 
-        // J4: the rule behind the "Bad Vault Name" refusal
+        // The rule behind the "Bad Vault Name" refusal
         [Fact]
         public void VaultNameRuleRefusesSpace()
         {
@@ -60,7 +59,6 @@ namespace AWSGlacier.Tests
             Assert.True(ConstClass.IsValidVaultName("azAZ09._-"));
         }
 
-        // J5
         [Fact]
         public void DeleteVaultRemovesEmptyVaultRefusesOneWithArchivesAndNeedsASelection()
         {

@@ -86,7 +86,7 @@ namespace AWSGlacier.Tests
             return caption;
         }
 
-        // CheckIt, the check before every upload (J6, J8)
+        // CheckIt, the check before every upload
         [Fact]
         public void CheckItRefusesOfflineThenUploadingThenMissingPaths()
         {
@@ -104,7 +104,6 @@ namespace AWSGlacier.Tests
             Assert.Equal("OK", ConstClass.CheckIt("directory", dir));
         }
 
-        // J22
         [Fact]
         public void CheckForUpdateSaysLatestOrOffersTheServedNewerVersion()
         {
