@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -139,9 +138,8 @@ namespace AWSGlacier
         //Start of UploadContinue
         public ArrayList GetListParts(string uploadID)
         {
-            string Marker = null;
-            StringBuilder output = new StringBuilder();
-            ListParts test;
+            string marker = null;
+            ListParts entry;
             ArrayList parts = new ArrayList();
 
             try
@@ -151,7 +149,7 @@ namespace AWSGlacier
                 {
                     ListPartsRequest listRequest = new ListPartsRequest
                     {
-                        Marker = Marker,
+                        Marker = marker,
                         UploadId = uploadID,
                         VaultName = _vaultName
                     };
@@ -161,33 +159,33 @@ namespace AWSGlacier
 
                     foreach (Amazon.Glacier.Model.PartListElement part in result.Parts)
                     {
-                        test.RangeInBytes = part.RangeInBytes;
-                        test.HasSHA256TreeHash = part.SHA256TreeHash;
-                        test.UploadId = uploadID;
-                        // ListParts is a struct, so each Add boxes a separate copy and reusing test is
+                        entry.RangeInBytes = part.RangeInBytes;
+                        entry.SHA256TreeHash = part.SHA256TreeHash;
+                        entry.UploadId = uploadID;
+                        // ListParts is a struct, so each Add boxes a separate copy and reusing entry is
                         // harmless.
-                        parts.Add(test);
+                        parts.Add(entry);
                     }
 
-                    Marker = result.Marker;
-                } while (Marker != null);
+                    marker = result.Marker;
+                } while (marker != null);
             }
             catch(Exception ex)
             {
-                test.RangeInBytes = "Nothing from Glacier";
-                test.HasSHA256TreeHash = ex.Message;
-                test.UploadId = uploadID;
-                parts.Add(test);
+                entry.RangeInBytes = "Nothing from Glacier";
+                entry.SHA256TreeHash = ex.Message;
+                entry.UploadId = uploadID;
+                parts.Add(entry);
             }
 
             return parts;
         }
 
         /// <summary>
-        /// Resumes an upload already started. checksum must hold the tree hashes of the parts
+        /// Resumes an upload already started. savedChecksums must hold the tree hashes of the parts
         /// already sent, in part order, and jobId must be the existing uploads row.
         /// </summary>
-        public bool UploadContinue(string uploadId, List<string> checksum, int jobId)
+        public bool UploadContinue(string uploadId, List<string> savedChecksums, int jobId)
         {
             _uploadId = uploadId;
             _jobId = jobId;
@@ -201,7 +199,7 @@ namespace AWSGlacier
                     LogMPUContinue();
 
                     //Upload Parts
-                    allChecksums = UploadPartsContinue(uploadId, checksum);
+                    allChecksums = UploadPartsContinue(uploadId, savedChecksums);
 
                     //Complete the Multipart Upload
                     _archiveId = CompleteMPU(uploadId, allChecksums);
@@ -227,24 +225,22 @@ namespace AWSGlacier
         }
 
         /// <summary>
-        /// Each entry in x counts as one full part already sent. Its hash is kept so the final
-        /// archive hash covers all parts in order.
+        /// Each entry in savedChecksums counts as one full part already sent. Its hash is kept so
+        /// the final archive hash covers all parts in order.
         /// </summary>
-        private List<string> UploadPartsContinue(string uploadID, List<string> x)
+        private List<string> UploadPartsContinue(string uploadID, List<string> savedChecksums)
         {
             List<string> allChecksums = new List<string>();
             long currentPosition = 0;
-
-            int iPartSize = Convert.ToInt32(_partSize);
 
             //Get File Size
             FileInfo fileInfo = new FileInfo(_archiveToUpload);
             var fileSizeInBytes = fileInfo.Length;
 
             int partsToSkip = 0;
-            foreach (string chunks in x)
+            foreach (string savedChecksum in savedChecksums)
             {
-                allChecksums.Add(chunks);
+                allChecksums.Add(savedChecksum);
                 partsToSkip++;
             }
 
@@ -252,7 +248,6 @@ namespace AWSGlacier
             // This holds only if the saved parts are the leading parts of the file.
             currentPosition = partsToSkip * _partSize;
 
-            long NewcurrentPosition = (partsToSkip * _partSize);
             // _seq continues from the skipped count, so logged and reported part numbers match a
             // fresh upload.
             _seq = partsToSkip;
@@ -264,7 +259,7 @@ namespace AWSGlacier
             //Loop through Parts
             using (FileStream fileToUpload = new FileStream(_archiveToUpload, FileMode.Open, FileAccess.Read))
             {
-                fileToUpload.Seek(NewcurrentPosition, SeekOrigin.Begin);
+                fileToUpload.Seek(currentPosition, SeekOrigin.Begin);
                 while (fileToUpload.Position < fileSizeInBytes)
                 {
                     // Reads at most _partSize bytes from the current position, so the last part
@@ -328,8 +323,6 @@ namespace AWSGlacier
         {
             List<string> allChecksums = new List<string>();
             long currentPosition = 0;
-
-            int iPartSize = Convert.ToInt32(_partSize);
 
             //Get File Size
             FileInfo fileInfo = new FileInfo(_archiveToUpload);

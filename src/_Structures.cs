@@ -3,12 +3,12 @@ using System;
 namespace AWSGlacier
 {
     public delegate void ProgressChangeDelegate(double Percentage);
-    public delegate void ProgressUpdate(int sender);
+    public delegate void ProgressUpdate(int percentage);
     /// <summary>
     /// Arguments are the percentage of the current part, the total number of parts, the zero-based
     /// index of the current part and the file name.
     /// </summary>
-    public delegate void ProgressUpdateMPU(int sender, int totalParts, int seq, String fileName);
+    public delegate void ProgressUpdateMPU(int percentage, int totalParts, int seq, String fileName);
 
     public struct Messages
     {
@@ -113,12 +113,12 @@ namespace AWSGlacier
 
     /// <summary>
     /// One part of a multipart upload as listed by the service. If the listing fails, RangeInBytes
-    /// and HasSHA256TreeHash hold a notice and an error message instead.
+    /// and SHA256TreeHash hold a notice and an error message instead.
     /// </summary>
     public struct ListParts
     {
         public string UploadId;
         public string RangeInBytes;
-        public string HasSHA256TreeHash;
+        public string SHA256TreeHash;
     }
 }

@@ -68,7 +68,7 @@ namespace AWSGlacier
                 foreach (ListParts part in uploader.GetListParts(uploadId))
                 {
                     ListViewItem item = new ListViewItem(part.RangeInBytes);
-                    item.SubItems.Add(part.HasSHA256TreeHash);
+                    item.SubItems.Add(part.SHA256TreeHash);
                     lvParts.Items.Add(item);
                 }
             }
