@@ -21,7 +21,7 @@ namespace AWSGlacier
             _archiveID = archiveID;
             // A client from an earlier call on this manager is released before it is replaced.
             if (_client != null)
-                ((IDisposable)_client).Dispose();
+                _client.Dispose();
             
                 // Unknown region names fall back to US West (Northern California), the same
                 // mapping as the notification topic manager.
@@ -72,15 +72,15 @@ namespace AWSGlacier
 
                 catch (AmazonGlacierException x)
                 {
-                    ConstClass.WriteToDebugLog(x.Message.ToString(), x);
-                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message.ToString());
+                    ConstClass.WriteToDebugLog(x.Message, x);
+                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message);
                     msgStatus = "AWS Glacier Warning: check message tab";
                 }
 
                 catch (AmazonServiceException x)
                 {
-                    ConstClass.WriteToDebugLog(x.Message.ToString(), x);
-                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message.ToString());
+                    ConstClass.WriteToDebugLog(x.Message, x);
+                    ConstClass.AddToUserErrorList("delete " + archiveID, x.Message);
                     msgStatus = "AWS Glacier Warning: check message tab";
                 }
 
@@ -123,7 +123,7 @@ namespace AWSGlacier
         public void Dispose()
         {
             if (_client != null)
-                ((IDisposable)_client).Dispose();
+                _client.Dispose();
         }
     }
 }

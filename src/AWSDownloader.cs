@@ -145,7 +145,7 @@ namespace AWSGlacier
             }
             catch (Exception x)
             {
-                ConstClass.AddToUserErrorList(vaultName + " Inventory", x.Message.ToString());
+                ConstClass.AddToUserErrorList(vaultName + " Inventory", x.Message);
             }
 
             // The client is disposed on both success and failure, so the next call must create a
@@ -265,7 +265,7 @@ namespace AWSGlacier
                 jsonResult = "NO-RESULTS";
 
                 ConstClass.WriteToDebugLog("AWSDownloader.DownloadVaultInventory", x);
-                ConstClass.AddToUserErrorList(vaultName + " Inventory Request", x.Message.ToString());
+                ConstClass.AddToUserErrorList(vaultName + " Inventory Request", x.Message);
             }
 
             _client.Dispose();
@@ -293,8 +293,6 @@ namespace AWSGlacier
                 // still counts as successful.
                 ConstClass.WriteToDebugLog(dsql, x);
             }
-
-            db = null;
         }
 
         /***************************
@@ -498,10 +496,10 @@ namespace AWSGlacier
             }
             catch (Exception x)
             {
-                ConstClass.AddToUserErrorList("Archive Request ", x.Message.ToString());
+                ConstClass.AddToUserErrorList("Archive Request ", x.Message);
                 // Returns OK on success, otherwise the exception message, so callers compare the
                 // result with OK.
-                result = x.Message.ToString();
+                result = x.Message;
             }
 
             _client.Dispose();
@@ -607,8 +605,8 @@ namespace AWSGlacier
             }
             catch (Exception x)
             {
-                ConstClass.AddToUserErrorList("Archive Request ", x.Message.ToString());
-                result = x.Message.ToString();
+                ConstClass.AddToUserErrorList("Archive Request ", x.Message);
+                result = x.Message;
             }
 
             _client.Dispose();
@@ -657,8 +655,6 @@ namespace AWSGlacier
                 // Update failures are only logged; the archive request still returns OK.
                 ConstClass.WriteToDebugLog(dsql, x);
             }
-
-            db = null;
         }
 
         /// <summary>
@@ -771,7 +767,7 @@ namespace AWSGlacier
                                 // Percentage of the expected size read so far, taken from the
                                 // queued SizeInBytes; for example 524288 bytes read of 2097152
                                 // expected gives 25. A size of 0 is not known and shows 0.
-                                progress = progressLevel > 0 ? ((double)bytesRead / (double)progressLevel) * 100 : 0;
+                                progress = progressLevel > 0 ? ((double)bytesRead / progressLevel) * 100 : 0;
 
                                 
                                 // Writes only the bytes from this read, never the whole buffer,
@@ -792,21 +788,21 @@ namespace AWSGlacier
                             result = "Error when downloading - check message tab";
                             
                             ConstClass.WriteToDebugLog("download " + x.File, z);
-                            ConstClass.AddToUserErrorList("download " + x.File, z.Message.ToString());
+                            ConstClass.AddToUserErrorList("download " + x.File, z.Message);
                         }
                     }
                 }
             }
             catch (AmazonGlacierException x1)
             {
-                ConstClass.WriteToDebugLog(x1.Message.ToString(), x1);         
-                ConstClass.AddToUserErrorList("download " + x.File.ToString().Trim(), x1.Message.ToString());
+                ConstClass.WriteToDebugLog(x1.Message, x1);         
+                ConstClass.AddToUserErrorList("download " + x.File.Trim(), x1.Message);
                 result = "AWS Glacier Warning: check message tab";
             }
             catch (Amazon.Runtime.AmazonServiceException x1)
             {
-                ConstClass.WriteToDebugLog(x1.Message.ToString(), x1);
-                ConstClass.AddToUserErrorList("download " + x.File.ToString().Trim(), x1.Message.ToString());
+                ConstClass.WriteToDebugLog(x1.Message, x1);
+                ConstClass.AddToUserErrorList("download " + x.File.Trim(), x1.Message);
                 result = "AWS Glacier Warning: check message tab";
             }
             catch (Exception x1)

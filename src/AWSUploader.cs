@@ -20,7 +20,7 @@ namespace AWSGlacier
         private readonly ArchiveTransferManager _manager;
         private readonly string _filePath;
         private readonly string _vaultName;
-        private readonly string _varchiveDescription;
+        private readonly string _archiveDescription;
         /// <summary>
         /// Identity of the row written by LogBeginUpload. Both later log updates match on it, so it
         /// stays 0 if that insert failed.
@@ -49,10 +49,10 @@ namespace AWSGlacier
         public event ProgressUpdate RaiseUpdate = delegate { };
 
         // Simple construtor Instantiation
-        public AWSUploader(string vaultName, string vaultDescription, string filePath, string region)
+        public AWSUploader(string vaultName, string archiveDescription, string filePath, string region)
         {
             _vaultName = vaultName;
-            _varchiveDescription = vaultDescription;
+            _archiveDescription = archiveDescription;
             _filePath = filePath;
 
             _region = region;
@@ -118,7 +118,7 @@ namespace AWSGlacier
             {
                 _status = false;
                 // The user-facing error list is keyed by the trimmed file name.
-                ConstClass.AddToUserErrorList(ConstClass.JustFileName(_filePath).Trim(), ex.Message.ToString());
+                ConstClass.AddToUserErrorList(ConstClass.JustFileName(_filePath).Trim(), ex.Message);
                 LogFailedUpload();
             }
 

@@ -17,8 +17,8 @@ namespace AWSGlacier
 
             try
             {
-                string startupPath = "http://updates.example/app/appinfo.xml";
-                reader = new XmlTextReader(startupPath);
+                string appInfoUrl = "http://updates.example/app/appinfo.xml";
+                reader = new XmlTextReader(appInfoUrl);
                 // No resolver, so DTDs and external entities named in the downloaded document are
                 // never fetched.
                 reader.XmlResolver = null;

@@ -201,8 +201,7 @@ namespace AWSGlacier
         /// </summary>
         public static void WriteToDebugLog(string message)
         {
-            String ApplicationStoragePath = ApplicationStorage.ErrDir;
-            using (StreamWriter outfile = File.AppendText(ApplicationStoragePath + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"))
+            using (StreamWriter outfile = File.AppendText(ApplicationStorage.ErrDir + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"))
             {
                 outfile.WriteLine("-------------" + DateTime.Now.ToString("HH:mm:ss") + "-------------");
                 outfile.WriteLine(message);
@@ -217,8 +216,7 @@ namespace AWSGlacier
         /// </summary>
         public static void WriteToDebugLog(string message, Exception ex)
         {
-            String ApplicationStoragePath = ApplicationStorage.ErrDir;
-            using (StreamWriter outfile = File.AppendText(ApplicationStoragePath + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"))
+            using (StreamWriter outfile = File.AppendText(ApplicationStorage.ErrDir + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"))
             {
                 outfile.WriteLine("-------------" + DateTime.Now.ToString("HH:mm:ss") + "-------------");
                 outfile.WriteLine(message);
@@ -240,7 +238,7 @@ namespace AWSGlacier
             {
                 qry = "INSERT INTO errors (class_method, description)";
                 qry += " VALUES ";
-                qry += "('" + SqlText(class_method) + "','" + description.ToString().Replace("'", "''") + "')";
+                qry += "('" + SqlText(class_method) + "','" + description.Replace("'", "''") + "')";
                 db.ExecuteSQL(qry);
             }
             catch (Exception ex)
@@ -817,8 +815,8 @@ namespace AWSGlacier
             try
             {
                 string[] temp = fileName.Split('\\', '/');
-                int rowEndIndex = temp.Length-1;
-                string just_name = temp[rowEndIndex];
+                int lastIndex = temp.Length - 1;
+                string just_name = temp[lastIndex];
                 string just_path = Path.GetDirectoryName(fileName);
                 qry = "INSERT INTO uploads (file_name, response, vault, description, size, region, original_path)";
                 qry += " VALUES ";
@@ -845,8 +843,8 @@ namespace AWSGlacier
             try
             {
                 string[] temp = fileName.Split('\\', '/');
-                int rowEndIndex = temp.Length - 1;
-                string just_name = temp[rowEndIndex];
+                int lastIndex = temp.Length - 1;
+                string just_name = temp[lastIndex];
                 string just_path = Path.GetDirectoryName(fileName);
                 qry = "INSERT INTO uploads (file_name, response, vault, description, size, region, original_path, success)";
                 qry += " VALUES ";
@@ -873,8 +871,8 @@ namespace AWSGlacier
             try
             {
                 string[] temp = fileName.Split('\\', '/');
-                int rowEndIndex = temp.Length - 1;
-                string just_name = temp[rowEndIndex];
+                int lastIndex = temp.Length - 1;
+                string just_name = temp[lastIndex];
                 string just_path = Path.GetDirectoryName(fileName);
                 qry = "INSERT INTO mpu_uploads (upload_id, file_name, vault, region, path, size)";
                 qry += " VALUES ";
@@ -949,7 +947,6 @@ namespace AWSGlacier
         public static ArrayList DirectoryPull(string x)
         {
             ArrayList r_alist = new ArrayList();
-            r_alist.Clear();
             System.IO.DriveInfo driveInfo = new System.IO.DriveInfo(x);
             System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(x);
             WalkDirectoryTree(directoryInfo,ref r_alist);

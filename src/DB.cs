@@ -21,11 +21,11 @@ namespace AWSGlacier
             return connStr;
         }
 
-        public DataTable GetDataSet(string querry)
+        public DataTable GetDataSet(string query)
         {
             using (SqlCeConnection c = new SqlCeConnection(GetConnStr()))
             {
-                using (SqlCeDataAdapter dataAdapter = new SqlCeDataAdapter(querry, c))
+                using (SqlCeDataAdapter dataAdapter = new SqlCeDataAdapter(query, c))
                 {
                     using (DataTable dataset = new DataTable())
                     {
