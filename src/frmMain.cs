@@ -46,7 +46,7 @@ namespace AWSGlacier
             }
             catch (Exception x)
             {
-                ConstClass.AddToUserErrorList("Start", x.Message.ToString());
+                ConstClass.AddToUserErrorList("Start", x.Message);
                 tabControl1.SelectedIndex = 4;
             }
             finally
@@ -64,7 +64,7 @@ namespace AWSGlacier
         }
 
         #region Custom Delegates
-        private delegate void SetDownloadProgessCallback(Double Percentage);
+        private delegate void SetDownloadProgressCallback(Double Percentage);
         private void downloader_ProgressUpdate(Double e)
         {
             Safe_ProgressUpdate(e);
@@ -73,7 +73,7 @@ namespace AWSGlacier
         {
             if (toolStrip7.InvokeRequired)
             {
-                SetDownloadProgessCallback cb = new SetDownloadProgessCallback(downloader_ProgressUpdate);
+                SetDownloadProgressCallback cb = new SetDownloadProgressCallback(downloader_ProgressUpdate);
                 this.Invoke(cb, new object[] { e });
             }
             else
@@ -101,7 +101,7 @@ namespace AWSGlacier
         #endregion
 
         #region Custom Delegates
-        private delegate void SetProgessCallback(int e);
+        private delegate void SetProgressCallback(int e);
         private void uploader_ProgressUpdate(int e)
         {
             Safe_ProgressUpdate(e);
@@ -110,7 +110,7 @@ namespace AWSGlacier
         {
             if (toolStrip4.InvokeRequired)
             {
-                SetProgessCallback cb = new SetProgessCallback(Safe_ProgressUpdate);
+                SetProgressCallback cb = new SetProgressCallback(Safe_ProgressUpdate);
 
                 this.Invoke(cb, new object[] { e });
             }
@@ -125,7 +125,7 @@ namespace AWSGlacier
         #endregion
 
         #region Custom Delegates MPU
-        private delegate void SetProgessCallbackMPU(int e, int totalParts, int seq, string fileName);
+        private delegate void SetProgressCallbackMPU(int e, int totalParts, int seq, string fileName);
         private void uploader_ProgressUpdateMPU(int e, int totalParts, int seq, string fileName)
         {
             Safe_ProgressUpdateMPU(e, totalParts, seq, fileName);
@@ -134,7 +134,7 @@ namespace AWSGlacier
         {
             if (toolStrip4.InvokeRequired)
             {
-                SetProgessCallbackMPU cb = new SetProgessCallbackMPU(Safe_ProgressUpdateMPU);
+                SetProgressCallbackMPU cb = new SetProgressCallbackMPU(Safe_ProgressUpdateMPU);
                 this.Invoke(cb, new object[] { e, totalParts, seq, fileName });
             }
             else
@@ -650,7 +650,7 @@ namespace AWSGlacier
         private void RefreshVaultDetails()
         {
             HGON();
-            VaultDetails vaultDeails = new VaultDetails();
+            VaultDetails vaultDetails = new VaultDetails();
             ArrayList vaultsList = new ArrayList();
             //create new instance of AWSVault
             AWSVault awsVault = new AWSVault();
@@ -663,16 +663,16 @@ namespace AWSGlacier
             {
                 for (int i = 0; i < vaultsList.Count; i++)
                 {
-                    vaultDeails = (VaultDetails)vaultsList[i];
-                    decimal sizeInMB = Math.Round((decimal)vaultDeails.sizeInBytes / 1048576, 2);
+                    vaultDetails = (VaultDetails)vaultsList[i];
+                    decimal sizeInMB = Math.Round((decimal)vaultDetails.sizeInBytes / 1048576, 2);
 
                     //create listview item
-                    ListViewItem item = new ListViewItem(vaultDeails.VaultName);
-                    item.SubItems.Add(vaultDeails.CreationDate.ToString());
-                    item.SubItems.Add(vaultDeails.NumberOfArchives.ToString());
-                    item.SubItems.Add(vaultDeails.sizeInBytes.ToString() + " [" + sizeInMB + "MB]");
-                    item.SubItems.Add(vaultDeails.LastInventoryDate.ToString());
-                    item.SubItems.Add(vaultDeails.Region.ToString());
+                    ListViewItem item = new ListViewItem(vaultDetails.VaultName);
+                    item.SubItems.Add(vaultDetails.CreationDate.ToString());
+                    item.SubItems.Add(vaultDetails.NumberOfArchives.ToString());
+                    item.SubItems.Add(vaultDetails.sizeInBytes.ToString() + " [" + sizeInMB + "MB]");
+                    item.SubItems.Add(vaultDetails.LastInventoryDate.ToString());
+                    item.SubItems.Add(vaultDetails.Region.ToString());
                     lvVaultDetails.Items.Add(item);
 
 
@@ -862,7 +862,7 @@ namespace AWSGlacier
             String resultMessage;
             if (_dirUpload)
             {
-                _uploadDetails.Region = toolStripCboRegion.Text.ToString();
+                _uploadDetails.Region = toolStripCboRegion.Text;
                 _uploadDetails.FilePath = tbDirectory.Text.Trim();
                 _uploadDetails.Vault = cboVault_upload.Text.Trim();
                 resultMessage = ConstClass.CheckIt("directory", _uploadDetails.FilePath);
@@ -874,7 +874,7 @@ namespace AWSGlacier
             }
             else
             {
-                _uploadDetails.Region = toolStripCboRegion.Text.ToString();
+                _uploadDetails.Region = toolStripCboRegion.Text;
                 _uploadDetails.FilePath = tbFileName.Text.Trim();
                 _uploadDetails.Vault = cboVault_upload.Text.Trim();
                 resultMessage = ConstClass.CheckIt("file", _uploadDetails.FilePath);
@@ -1078,7 +1078,7 @@ namespace AWSGlacier
             }
         }
 
-        private void LoadVaultInevntory(string input, string aws_response, string vault, string region)
+        private void LoadVaultInventory(string input, string aws_response, string vault, string region)
         {
             var jsonString = input;
             DB dbFile = new DB();
@@ -1163,7 +1163,7 @@ namespace AWSGlacier
             //returns a response if the inventory response was processed and available
             if (response != "NO-RESULTS")
             {
-                LoadVaultInevntory(response, _queueDetails.JobID, _queueDetails.Vault, _queueDetails.Region);
+                LoadVaultInventory(response, _queueDetails.JobID, _queueDetails.Vault, _queueDetails.Region);
                 RefreshVaultDetails_req();
                 RefreshRequestQueue();
                 lblQueueMessage.ForeColor = Color.Blue;
@@ -1244,8 +1244,6 @@ namespace AWSGlacier
             {
                 ConstClass.WriteToDebugLog(sql, ex);
             }
-
-            db = null;
         }
 
         private void toolStripButton7_Click(object sender, EventArgs e)
@@ -1480,12 +1478,12 @@ namespace AWSGlacier
         private void customizeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmUtility objFrm1 = new frmUtility();
-            objFrm1.FormClosed += new FormClosedEventHandler(x_FormClosed);
+            objFrm1.FormClosed += new FormClosedEventHandler(childForm_FormClosed);
             objFrm1.Show();
             this.Hide();
         }
 
-        private void x_FormClosed(object sender, FormClosedEventArgs e)
+        private void childForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             UtilityCleanupCall();
             this.Show();
@@ -1494,7 +1492,7 @@ namespace AWSGlacier
         private void optionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmConfig objFrm1 = new frmConfig();
-            objFrm1.FormClosed += new FormClosedEventHandler(x_FormClosed);
+            objFrm1.FormClosed += new FormClosedEventHandler(childForm_FormClosed);
             objFrm1.Show();
             this.Hide();
         }
@@ -1555,7 +1553,7 @@ namespace AWSGlacier
         {
             cboVault_upload.Items.Clear();
 
-            VaultDetails vaultDeails = new VaultDetails();
+            VaultDetails vaultDetails = new VaultDetails();
             ArrayList vaultsList = new ArrayList();
             //create new instance of AWSVault
             AWSVault awsVault = new AWSVault();
@@ -1567,8 +1565,8 @@ namespace AWSGlacier
             {
                 for (int i = 0; i < vaultsList.Count; i++)
                 {
-                    vaultDeails = (VaultDetails)vaultsList[i];
-                    cboVault_upload.Items.Add(vaultDeails.VaultName);
+                    vaultDetails = (VaultDetails)vaultsList[i];
+                    cboVault_upload.Items.Add(vaultDetails.VaultName);
                     
                 }
             }
@@ -1628,7 +1626,7 @@ namespace AWSGlacier
         {
             HGON();
             frmSchedule objFrm1 = new frmSchedule();
-            objFrm1.FormClosed += new FormClosedEventHandler(x_FormClosed);
+            objFrm1.FormClosed += new FormClosedEventHandler(childForm_FormClosed);
             objFrm1.Show();
             this.Hide();
             HGOFF();
@@ -1839,8 +1837,8 @@ namespace AWSGlacier
         {
             if (lvMessages.SelectedItems.Count > 0)
             {
-                string messageText = lvMessages.SelectedItems[0].SubItems[2].Text.ToString();
-                string messageType = lvMessages.SelectedItems[0].SubItems[1].Text.ToString();
+                string messageText = lvMessages.SelectedItems[0].SubItems[2].Text;
+                string messageType = lvMessages.SelectedItems[0].SubItems[1].Text;
                 MessageBox.Show(messageText, messageType);
             }
 
@@ -2064,11 +2062,11 @@ namespace AWSGlacier
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                String[] FileList = (String[])e.Data.GetData(DataFormats.FileDrop);
-                if (FileList != null && FileList.Length > 0 && ConstClass.FileExists(FileList[0]))
+                String[] fileList = (String[])e.Data.GetData(DataFormats.FileDrop);
+                if (fileList != null && fileList.Length > 0 && ConstClass.FileExists(fileList[0]))
                 {
                     //adjust UI
-                    tbFileName.Text = FileList[0];
+                    tbFileName.Text = fileList[0];
                 }
             }
         }
@@ -2096,7 +2094,7 @@ namespace AWSGlacier
                 }
                 catch (Exception ex)
                 {
-                    ConstClass.AddToUserErrorList("Replace Uploads", ex.Message.ToString());
+                    ConstClass.AddToUserErrorList("Replace Uploads", ex.Message);
                 }
 
                 HGOFF();
@@ -2223,7 +2221,7 @@ namespace AWSGlacier
                 }
                 catch (Exception ex)
                 {
-                    ConstClass.AddToUserErrorList("Add single Upload from Archive", ex.Message.ToString());
+                    ConstClass.AddToUserErrorList("Add single Upload from Archive", ex.Message);
                 }
                 
                 HGOFF();
